@@ -1,0 +1,14 @@
+#region Using Directives
+
+using UnityEngine;
+
+#endregion
+
+/// <summary>
+/// Represents File or Directory
+/// </summary>
+public enum FileBrowserType
+{
+	File,
+	Directory
+}

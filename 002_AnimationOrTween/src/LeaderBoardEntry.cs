@@ -1,0 +1,7 @@
+using UnityEngine;
+
+public class LeaderBoardEntry : MonoBehaviour {
+
+	public UILabel playerName;
+	public UILabel playerScore;
+}

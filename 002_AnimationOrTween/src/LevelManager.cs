@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class LevelManager : MonoBehaviour {
+
+	void Start () {
+	
+	}
+	
+	void Update () {
+	
+	}
+}

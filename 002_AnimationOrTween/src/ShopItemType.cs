@@ -1,0 +1,6 @@
+public enum ShopItemType
+{
+	MultiLevel = 0,
+	Consumable = 1,
+	UnlockAndActivate = 2
+}
