@@ -20,6 +20,7 @@ static class TestScene
 		Input.mousePosition = Vector3.zero;
 		foreach (KeyCode k in System.Enum.GetValues(typeof(KeyCode))) Input.SetKey(k, false);
 		for (int i = 0; i < 7; i++) Input.SetMouseButton(i, false);
+		foreach (var axis in new[] { "Vertical", "Horizontal", "Mouse X", "Mouse Y" }) Input.SetAxis(axis, 0);
 		((IDictionary)typeof(PlayerPrefs).GetField("values", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null)).Clear();
 		Player.Frame();
 	}
