@@ -52,6 +52,8 @@ public class HUD : Singleton<HUD> {
     }
 
 	public void ShowParkScore (int score, int time) {
+		bonusScore.text = score.ToString();
+		bonusTime.text = time.ToString();
 		ViewSwitcher.ShowView(bonusView);
 	}
 
