@@ -95,7 +95,7 @@ public class GameManager : Singleton<GameManager> {
 		GameObject target = go;
 	
 		if(target == null)
-			target = ParkingCars[Random.Range(0,1)];
+			target = ParkingCars[Random.Range(0,ParkingCars.Count-1)];
 
 		target.tag = "Controlled";
 		currentCar = target.GetComponent<Car>();
