@@ -147,7 +147,7 @@ public class MouseScreenTests
 		var wall = Box("wall", new Vector3(0.8f, 0, 0), Vector3.one);
 		Player.Run(0.1f);
 		Assert.Equal(new[] { "sphere (0.4, 0.0, 0.0)" }, Gizmos(visualizer, "OnDrawGizmos").ConvertAll(l => l.Substring(0, 22)));
-		wall.transform.position = new Vector3(3, 0, 0);
+		wall.isTrigger = true;
 		Player.Frame();
 		Assert.Empty(Gizmos(visualizer, "OnDrawGizmos"));
 	}

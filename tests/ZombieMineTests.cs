@@ -52,6 +52,7 @@ public class ZombieMineTests
 		Player.Run(3);
 		Assert.InRange(zombie.transform.position.x, 7, 7.1f);
 		Assert.True(zombie.animation["attack"].enabled);
+		Assert.False(zombie.animation["walk"].enabled);
 
 		car.velocity = new Vector3(-8, 0, 0);
 		Player.Run(0.2f);
@@ -71,7 +72,9 @@ public class ZombieMineTests
 		var zombie = Zombie();
 		var car = Car("Coupe", new Vector3(5, 0, 0));
 		car.velocity = new Vector3(-2.9f, 0, 0);
-		Player.Run(3);
+		Player.Run(1.2f);
+		car.velocity = new Vector3(-8, 0, 0);   // faster while touching: no new hit
+		Player.Run(2);
 		Assert.False(zombie.die);
 		Assert.Equal(0, Count("blood(Clone)"));
 	}
