@@ -10,7 +10,7 @@ public class MouseScreenTests
 
 	static void Near(Vector3 expected, Vector3 actual) { Assert.True(Vector3.Distance(expected, actual) < 0.01f, "at " + actual); }
 
-	static Vector3 Center { get { return new Vector3(Screen.width / 2f, Screen.height / 2f, 0); } }
+	static Vector3 Center => new Vector3(Screen.width / 2f, Screen.height / 2f, 0);
 
 	// The main camera at z -10, looking along +z.
 	static Camera MainCamera()

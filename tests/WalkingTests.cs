@@ -106,17 +106,14 @@ public class WalkingTests
 		var switcher = new GameObject("switcher").AddComponent<InputSwitcher>();
 		switcher.items = items;
 		switcher.cam = tpp;
-		Player.Frame();
-		Assert.Equal(new[] { true, false, false }, System.Array.ConvertAll(items, i => i.enabled));
-		Assert.Same(items[0].transform, tpp.target);
-		foreach (int next in new[] { 1, 2, 0 })
+		foreach (int at in new[] { 0, 1, 2, 0 })
 		{
+			Player.Frame();
+			Assert.Equal(new[] { at == 0, at == 1, at == 2 }, System.Array.ConvertAll(items, i => i.enabled));
+			Assert.Same(items[at].transform, tpp.target);
 			Input.SetKey(KeyCode.Tab, true);
 			Player.Frame();
 			Input.SetKey(KeyCode.Tab, false);
-			Player.Frame();
-			Assert.Equal(new[] { next == 0, next == 1, next == 2 }, System.Array.ConvertAll(items, i => i.enabled));
-			Assert.Same(items[next].transform, tpp.target);
 		}
 	}
 }
