@@ -63,7 +63,7 @@ namespace UnityEngine
 	public static class Gizmos
 	{
 		public static Color color = Color.white;
-		public static void DrawSphere(Vector3 center, float radius) { Player.ScreenLines.Add("sphere " + center + " r " + radius + " " + color); }
-		public static void DrawWireSphere(Vector3 center, float radius) { Player.ScreenLines.Add("wire sphere " + center + " r " + radius + " " + color); }
+		public static void DrawSphere(Vector3 center, float radius) { Player.ScreenLines.Add("sphere " + center + " r " + Vector3.F(radius, "F2") + " " + color); }
+		public static void DrawWireSphere(Vector3 center, float radius) { Player.ScreenLines.Add("wire sphere " + center + " r " + Vector3.F(radius, "F2") + " " + color); }
 	}
 }

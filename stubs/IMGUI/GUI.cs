@@ -149,7 +149,7 @@ namespace UnityEngine
 		public static float HorizontalSlider(float value, float leftValue, float rightValue, params GUILayoutOption[] options)
 		{
 			Rect r = GUILayoutUtility.Take(options);
-			string s = value.ToString("F3");
+			string s = Vector3.F(value, "F3");
 			if (!GUI.Control(r, s, s)) return value;
 			return leftValue + (rightValue - leftValue) * Mathf.Clamp01((Event.current.mousePosition.x - r.x) / r.width);
 		}
