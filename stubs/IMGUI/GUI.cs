@@ -171,8 +171,8 @@ namespace UnityEngine
 		static string click, lastClick;
 		static int guiFrame, lastClickFrame;
 
-		/// <summary>Stand-in only: next frame's OnGUI clicks the control last drawn with this text
-		/// (the same text in two frames in a row is a double click).</summary>
+		/// <summary>Stand-in only: next frame's OnGUI clicks the control last drawn with this text, the mouse
+		/// moved to its centre (the same text in two frames in a row is a double click).</summary>
 		public static void ClickGUI(string text) { click = text; }
 
 		static partial void RunGUI()
