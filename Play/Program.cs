@@ -16,6 +16,7 @@ public static class Play
 	{
 		Player.SceneLoader = Load;
 		Load(args.Length > 0 && args[0] == "game" ? null : "intro", args.Length > 1 ? int.Parse(args[1]) : 1);
+		Player.Frame();
 		string line;
 		while ((line = Console.ReadLine()) != null)
 		{
@@ -174,7 +175,7 @@ public static class Play
 		{
 			var area = new GameObject("Area");
 			area.transform.position = new Vector3(0, 0, z);
-			area.transform.localScale = new Vector3(16, 1, 6);
+			area.transform.localScale = new Vector3(25, 1, 6);
 			parking.Areas.Add(new Area { GOArea = area });
 		}
 
