@@ -61,7 +61,6 @@ namespace UnityEngine
 		{
 			invokes.Add(new Invocation { method = methodName, due = Time.time + time, repeat = repeatRate });
 		}
-		public void CancelInvoke() { invokes.Clear(); }
 		public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return StartRoutine(routine, null); }
