@@ -1,0 +1,107 @@
+using UnityEngine;
+using Xunit;
+
+// PLAN job 19: the tutorial runs its tasks in name order, each completing on its own input.
+public class TutorialTests
+{
+	readonly Tutorial tutorial;
+	readonly HoldMouseButtonTask mouse;
+	readonly UIButton ok, skip;
+
+	public TutorialTests()
+	{
+		TestScene.Reset();
+		tutorial = new GameObject("Tutorial").AddComponent<Tutorial>();
+		var t = tutorial.transform;
+		skip = Button("skip");
+		Task<ContinueTask>("6 continue", t).skip = skip;
+		ok = Button("ok");
+		Task<PressOkTask>("5 press ok", t).button = ok;
+		var multi = Task<MultiTask>("4 both keys", t);
+		Task<HoldKeyTask>("a", multi.transform).key = new[] { KeyCode.A };
+		Task<HoldKeyTask>("b", multi.transform).key = new[] { KeyCode.B };
+		Task<MoveMouseTask>("3 move mouse", t).distanceRequired = 0.5f;
+		mouse = Task<HoldMouseButtonTask>("2 hold mouse", t);
+		mouse.keyNumber = new[] { 0 };
+		mouse.timeRequired = 0.1f;
+		var slide = mouse.gameObject.AddComponent<TweenPosition>();
+		slide.to = new Vector3(0, 10, 0); slide.duration = 0.2f;
+		mouse.enterTweens.Add(slide);
+		var key = Task<HoldKeyTask>("1 hold space", t);
+		key.key = new[] { KeyCode.Space };
+		key.timeRequired = 0.1f;
+		Player.Frame();
+	}
+
+	static T Task<T>(string name, Transform parent) where T : TutorialTask
+	{
+		var task = new GameObject(name).AddComponent<T>();
+		task.transform.parent = parent;
+		return task;
+	}
+
+	static UIButton Button(string name)
+	{
+		var button = new GameObject(name).AddComponent<UIButton>();
+		button.gameObject.AddComponent<BoxCollider>();
+		return button;
+	}
+
+	void Hold(KeyCode key)
+	{
+		Input.SetKey(key, true);
+		Player.Run(0.2f);
+		Input.SetKey(key, false);
+	}
+
+	[Fact]
+	public void TasksRunInNameOrderEachCompletingOnItsInputThenTheTutorialIsDone()
+	{
+		tutorial.Enter();
+		Assert.Equal(0, tutorial.currentTask);
+		Player.Run(0.2f);
+		Assert.Equal(0, tutorial.currentTask);
+		Hold(KeyCode.Space);
+		Assert.Equal(1, tutorial.currentTask);
+		Input.SetMouseButton(0, true);
+		Player.Run(0.2f);
+		Input.SetMouseButton(0, false);
+		Assert.Equal(new Vector3(0, 10, 0), mouse.transform.localPosition);
+		Assert.Equal(2, tutorial.currentTask);
+		Input.SetAxis("Mouse X", 30);
+		Player.Frame();
+		Input.SetAxis("Mouse X", 0);
+		Assert.Equal(3, tutorial.currentTask);
+		Hold(KeyCode.A);
+		Assert.Equal(3, tutorial.currentTask);
+		Hold(KeyCode.B);
+		Assert.Equal(4, tutorial.currentTask);
+		Assert.True(ok.collider.enabled);
+		ok.SendMessage("OnClick");
+		Assert.False(ok.collider.enabled);
+		Assert.Equal(5, tutorial.currentTask);
+		skip.SendMessage("OnClick");
+		Assert.False(skip.collider.enabled);
+		Assert.Equal(-1, tutorial.currentTask);
+		Assert.False(tutorial.running);
+		tutorial.Enter();
+		Assert.Equal(-1, tutorial.currentTask);
+		tutorial.Enter(true);
+		Assert.Equal(0, tutorial.currentTask);
+	}
+
+	[Fact]
+	public void FallbackSlidesTheTaskBackAndReturnsToThePreviousTask()
+	{
+		tutorial.Enter();
+		Hold(KeyCode.Space);
+		Player.Run(0.2f);
+		Assert.Equal(new Vector3(0, 10, 0), mouse.transform.localPosition);
+		mouse.Fallback();
+		Assert.Equal(0, tutorial.currentTask);
+		Player.Run(0.1f);
+		Assert.InRange(mouse.transform.localPosition.y, 4.9f, 5.1f);
+		Player.Run(0.1f);
+		Assert.Equal(Vector3.zero, mouse.transform.localPosition);
+	}
+}
