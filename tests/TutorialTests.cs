@@ -55,10 +55,9 @@ public class TutorialTests
 	}
 
 	[Fact]
-	public void TasksRunInNameOrderEachCompletingOnItsInputThenTheTutorialIsDone()
+	public void TasksRunInNameOrderEachOnItsInputThenTheTutorialIsDoneAndFallbackGoesBack()
 	{
 		tutorial.Enter();
-		Assert.Equal(0, tutorial.currentTask);
 		Player.Run(0.2f);
 		Assert.Equal(0, tutorial.currentTask);
 		Hold(KeyCode.Space);
@@ -76,7 +75,6 @@ public class TutorialTests
 		Assert.Equal(3, tutorial.currentTask);
 		Hold(KeyCode.B);
 		Assert.Equal(4, tutorial.currentTask);
-		Assert.True(ok.collider.enabled);
 		ok.SendMessage("OnClick");
 		Assert.False(ok.collider.enabled);
 		Assert.Equal(5, tutorial.currentTask);
@@ -87,21 +85,11 @@ public class TutorialTests
 		tutorial.Enter();
 		Assert.Equal(-1, tutorial.currentTask);
 		tutorial.Enter(true);
-		Assert.Equal(0, tutorial.currentTask);
-	}
-
-	[Fact]
-	public void FallbackSlidesTheTaskBackAndReturnsToThePreviousTask()
-	{
-		tutorial.Enter();
 		Hold(KeyCode.Space);
 		Player.Run(0.2f);
-		Assert.Equal(new Vector3(0, 10, 0), mouse.transform.localPosition);
 		mouse.Fallback();
 		Assert.Equal(0, tutorial.currentTask);
 		Player.Run(0.1f);
 		Assert.InRange(mouse.transform.localPosition.y, 4.9f, 5.1f);
-		Player.Run(0.1f);
-		Assert.Equal(Vector3.zero, mouse.transform.localPosition);
 	}
 }

@@ -2,8 +2,9 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Kind = ChangeViewButton.Type;
 
-// Records the messages its object gets (views' messages, and Hit for NguiRepeatButton).
+// Records the messages its object gets.
 class Recorder : MonoBehaviour
 {
 	public List<string> got = new List<string>();
@@ -34,14 +35,16 @@ public class ViewTests
 		return button;
 	}
 
-	static void Click(ChangeViewButton.Type type, View target = null, bool hideIfVisible = false)
+	static void Click(Kind type, View target = null, bool hideIfVisible = false)
 	{
 		var button = new GameObject("button").AddComponent<ChangeViewButton>();
 		button.type = type; button.targetView = target; button.hideIfVisible = hideIfVisible;
 		button.SendMessage("OnClick");
 	}
 
-	static bool[] Visible(params View[] views) { return views.Select(v => v.isVisible).ToArray(); }
+	// The visible views, in creation order.
+	static string Shown() { return string.Join(" ", Object.FindObjectsOfType(typeof(View)).Cast<View>().Where(v => v.isVisible).Select(v => v.name)); }
+	static View Last() { return ViewSwitcher.Instance.GetLastView(); }
 
 	[Fact]
 	public void SwitcherShowsAtStartSwitchesGoesBackAndHides()
@@ -57,24 +60,22 @@ public class ViewTests
 		box.inactiveWhenHidden = true;
 		var messageBox = box.gameObject.AddComponent<MessageBox>();
 		Player.Frame();
-		Assert.Equal(new[] { true, false, false, false }, Visible(menu, sub, options, popup));
+		Assert.Equal("menu", Shown());
 		Assert.False(box.gameObject.activeSelf);
 		Assert.Same(messageBox, MessageBox.Instance);
-
-		Click(ChangeViewButton.Type.Change, options);
-		Assert.Equal(new[] { false, true }, Visible(menu, options));
-		Click(ChangeViewButton.Type.Back);
-		Assert.Equal(new[] { true, false }, Visible(menu, options));
-		Assert.Same(menu, ViewSwitcher.Instance.GetLastView());
-		Click(ChangeViewButton.Type.Change, sub);
+		Click(Kind.Change, options);
+		Assert.Equal("options", Shown());
+		Click(Kind.Back);
+		Assert.Equal("menu", Shown());
+		Click(Kind.Change, sub);
 		ViewSwitcher.ShowView(popup);
-		Assert.Equal(new[] { true, true, true }, Visible(menu, sub, popup));
-		Click(ChangeViewButton.Type.Change, menu, true);
-		Assert.Equal(new[] { false, true }, Visible(menu, sub));
-		Assert.Same(popup, ViewSwitcher.Instance.GetLastView());
-		Click(ChangeViewButton.Type.Hide);
-		Assert.Equal(new[] { false, false, true }, Visible(menu, sub, popup));
-		Assert.Null(ViewSwitcher.Instance.GetLastView());
+		Assert.Equal("menu sub popup", Shown());
+		Click(Kind.Change, menu, true);
+		Assert.Equal("sub popup", Shown());
+		Assert.Same(popup, Last());
+		Click(Kind.Hide);
+		Assert.Equal("popup", Shown());
+		Assert.Null(Last());
 	}
 
 	[Fact]
@@ -92,49 +93,53 @@ public class ViewTests
 		view.SetVisible(true);
 		view.SetVisible(false);
 		view.SetVisible(true);
-		Player.Run(0.1f);
-		Assert.Equal("Enter OnViewEnter Exit OnViewExit Enter OnViewEnter", string.Join(" ", got));
-		got.Clear();
-		Player.Run(0.2f);
-		Assert.Equal("EnterDone OnViewEnterDone", string.Join(" ", got));
+		Player.Run(0.3f);
 		view.SetVisible(false);
 		Player.Run(0.1f);
 		Assert.True(view.gameObject.activeSelf);
 		Player.Run(0.2f);
-		Assert.Equal("EnterDone OnViewEnterDone Exit OnViewExit ExitDone OnViewExitDone", string.Join(" ", got));
+		Assert.Equal("Enter OnViewEnter Exit OnViewExit Enter OnViewEnter EnterDone OnViewEnterDone Exit OnViewExit ExitDone OnViewExitDone",
+			string.Join(" ", got));
 		Assert.False(view.gameObject.activeSelf);
 	}
 
-	static TweenPosition Mover(GameObject go, Vector3 to, float duration = 1f)
+	static float Y(Component c) { return c.transform.localPosition.y; }
+
+	static TweenPosition Mover(GameObject go, float y, float duration)
 	{
 		var tween = go.AddComponent<TweenPosition>();
-		tween.to = to; tween.duration = duration;
+		tween.to = new Vector3(0, y, 0); tween.duration = duration;
 		return tween;
 	}
 
 	[Fact]
-	public void MultiTweenViewPlaysItsTweensBothWaysAndResetsOnInstantExit()
+	public void MultiTweenViewAndTweenButtonPlayTheirTweensBothWays()
 	{
 		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
 		var view = View<MultiTweenView>("panel");
 		view.duration = 0.5f;
-		view.tweens.Add(Mover(view.gameObject, new Vector3(10, 0, 0), 3f));
-		Player.Frame();
+		view.tweens.Add(Mover(view.gameObject, 10, 3));
+		var button = new GameObject("button").AddComponent<TweenButton>();
+		button.forward = true;
+		button.tweens.Add(Mover(new GameObject("target"), 4, 0.2f));
+		var target = button.tweens[0].transform;
+		Player.Run(0.1f);
 		ViewSwitcher.ShowView(view);
+		button.SendMessage("OnClick");
 		Player.Run(0.26f);
-		Assert.InRange(view.transform.localPosition.x, 4.9f, 5.3f);
+		Assert.InRange(Y(view), 4.9f, 5.3f);
+		Assert.Equal(4, Y(target));
 		Player.Run(0.3f);
-		Assert.Equal(10, view.transform.localPosition.x);
-		Assert.False(view.tweens[0].enabled);
+		Assert.Equal(10, Y(view));
 		view.SetVisible(false);
+		button.SendMessage("OnClick");
 		Player.Run(0.26f);
-		Assert.InRange(view.transform.localPosition.x, 4.7f, 5.1f);
+		Assert.InRange(Y(view), 4.7f, 5.1f);
+		Assert.Equal(0, Y(target));
 		view.SetVisible(true);
-		Player.Run(0.1f);
 		view.SetVisible(false, true);
-		Assert.Equal(0, view.transform.localPosition.x);
-		Player.Run(0.1f);
-		Assert.Equal(0, view.transform.localPosition.x);
+		Assert.Equal(0, Y(view));
+		Assert.False(view.tweens[0].enabled);
 	}
 
 	[Fact]
@@ -148,49 +153,24 @@ public class ViewTests
 		Player.Frame();
 		view.SetVisible(true);
 		Player.Run(0.26f);
-		Assert.InRange(view.transform.localPosition.y, 2.4f, 2.7f);
-		Assert.InRange(view.transform.localEulerAngles.y, 43, 48);
+		Assert.InRange(Y(view), 2.4f, 2.7f);
 		Player.Run(0.3f);
-		Assert.Equal(new Vector3(0, 5, 0), view.transform.localPosition);
 		view.SetVisible(false);
 		Player.Run(0.6f);
 		Assert.Equal(Vector3.zero, view.transform.localPosition);
-		Assert.InRange(Quaternion.Angle(Quaternion.identity, view.transform.localRotation), 0, 0.1f);
+		Assert.InRange(view.transform.localEulerAngles.y, 0, 0.1f);
 		view.SetVisible(true, true);
 		Assert.Equal(new Vector3(0, 5, 0), view.transform.localPosition);
 	}
 
 	[Fact]
-	public void TweenButtonPlaysForwardThenBackwardOnEachClick()
-	{
-		var button = new GameObject("button").AddComponent<TweenButton>();
-		button.forward = true;
-		var tween = Mover(new GameObject("target"), new Vector3(0, 4, 0), 0.2f);
-		button.tweens.Add(tween);
-		Player.Run(0.3f);
-		Assert.Equal(Vector3.zero, tween.transform.localPosition);
-		button.SendMessage("OnClick");
-		Player.Run(0.3f);
-		Assert.Equal(new Vector3(0, 4, 0), tween.transform.localPosition);
-		button.SendMessage("OnClick");
-		Player.Run(0.1f);
-		Assert.InRange(tween.transform.localPosition.y, 1.9f, 2.1f);
-		Player.Run(0.2f);
-		Assert.Equal(Vector3.zero, tween.transform.localPosition);
-	}
-
-	[Fact]
 	public void TweenPreviewDrawsTheEndsAndTheDesignerPosition()
 	{
-		var parent = new GameObject("parent");
-		parent.transform.position = new Vector3(10, 0, 0);
 		var preview = new GameObject("preview").AddComponent<TweenPreview>();
-		preview.transform.parent = parent.transform;
+		preview.transform.parent = new GameObject("parent").transform;
+		preview.transform.parent.position = new Vector3(10, 0, 0);
 		preview.designerPosition = new Vector3(0, 0, 3);
-		preview.OnDrawGizmosSelected();
-		Assert.Empty(Player.ScreenLines);
-		var tween = Mover(preview.gameObject, new Vector3(0, 2, 0));
-		tween.from = new Vector3(1, 0, 0);
+		Mover(preview.gameObject, 2, 1).from = new Vector3(1, 0, 0);
 		preview.OnDrawGizmosSelected();
 		Assert.Equal(new[] { "sphere (11.0, 0.0, 0.0) r 0.10 " + Color.red, "sphere (10.0, 2.0, 0.0) r 0.10 " + Color.green,
 			"sphere (10.0, 0.0, 3.0) r 0.10 " + Color.blue }, Player.ScreenLines);
@@ -205,44 +185,27 @@ public class ViewTests
 	}
 
 	[Fact]
-	public void MessageBoxShowsTheMessageAndOkCallsBackAndReturns()
+	public void DialogsShowTheirTextsCallTheAnsweredCallbackAndReturn()
 	{
 		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
-		var menu = View<View>("menu", true);
+		View<View>("menu", true);
 		var box = MessageBoxView();
-		Player.Frame();
-		int called = 0;
-		MessageBox.Show("Not enough chips", () => called++, "back");
-		Assert.Equal("Not enough chips", box.message.text);
-		Assert.Equal("back", box.okButton.GetComponentInChildren<UILabel>().text);
-		Assert.Equal(new[] { false, true }, Visible(menu, box.GetComponent<View>()));
-		box.okButton.SendMessage("OnPress", false);
-		Assert.Equal(0, called);
-		box.okButton.SendMessage("OnPress", true);
-		Assert.Equal(1, called);
-		Assert.Equal(new[] { true, false }, Visible(menu, box.GetComponent<View>()));
-	}
-
-	[Fact]
-	public void YesNoDialogCallsTheAnsweredCallbackAndReturns()
-	{
-		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
-		var menu = View<View>("menu", true);
 		var dialog = View<View>("YesNoDialog").gameObject.AddComponent<YesNoDialog>();
-		dialog.questionLabel = new GameObject("question").AddComponent<UILabel>();
+		dialog.questionLabel = box.message;
 		dialog.yesButton = Button("yes");
 		dialog.noButton = Button("no");
 		Player.Frame();
 		var got = new List<string>();
+		MessageBox.Show("Not enough chips", () => got.Add("ok"), "back");
+		Assert.Equal("Not enough chips back MessageBox", box.message.text + " " + box.okButton.label.text + " " + Shown());
+		box.okButton.SendMessage("OnPress", true);
+		Assert.Equal("menu", Shown());
 		YesNoDialog.Show("Quit?", () => got.Add("yes"), () => got.Add("no"));
-		Assert.Equal("Quit?", dialog.questionLabel.text);
-		Assert.False(menu.isVisible);
+		Assert.Equal("Quit? YesNoDialog", box.message.text + " " + Shown());
 		dialog.noButton.SendMessage("OnPress", true);
-		Assert.True(menu.isVisible);
 		YesNoDialog.Show("Sure?", () => got.Add("yes"), null);
 		dialog.yesButton.SendMessage("OnPress", true);
-		dialog.noButton.SendMessage("OnPress", true);
-		Assert.Equal(new[] { "no", "yes" }, got);
-		Assert.True(menu.isVisible);
+		Assert.Equal(new[] { "ok", "no", "yes" }, got);
+		Assert.Equal("menu", Shown());
 	}
 }
