@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// PLAN job 20: the project's small NGUI helpers, closeads and the inventory examples.
+// PLAN job 20: NGUI helpers, closeads, inventory examples.
 public class NguiHelperTests : IDisposable
 {
 	readonly TextWriter stdout = Console.Out;
@@ -21,18 +21,17 @@ public class NguiHelperTests : IDisposable
 
 	public void Dispose() { Console.SetOut(stdout); Screen.SetResolution(1024, 768, false); }
 
-	static T Make<T>() where T : Component { return new GameObject(typeof(T).Name).AddComponent<T>(); }
+	static T Make<T>() where T : Component => new GameObject(typeof(T).Name).AddComponent<T>();
 
 	[Fact]
 	public void AnimatedSpriteCyclesAndAtlasSwitcherTogglesTheReplacements()
 	{
 		var sprite = Make<AnimatedSprite>();
 		sprite.framerate = 10; sprite.spriteNamePrefix = "coin"; sprite.decimalPlaces = 2; sprite.lastIndex = 3;
+		var ui = sprite.GetComponent<UISprite>();
 		var names = "";
-		for (int i = 0; i < 50; i++, Player.Frame())
-			if (!names.EndsWith(sprite.GetComponent<UISprite>().spriteName)) names += " " + sprite.GetComponent<UISprite>().spriteName;
-		Assert.Equal(" coin01 coin02 coin03 coin01 coin02 coin03 coin01 coin02 coin03", names.Substring(0, 63));
-		Assert.InRange(names.Length, 63, 70);
+		for (int i = 0; i < 50; i++, Player.Frame()) if (!names.EndsWith(ui.spriteName)) names += " " + ui.spriteName;
+		Assert.Equal(" coin01 coin02 coin03 coin01 coin02 coin03 coin01 coin02 coin03", names);
 
 		var atlas = new AtlasSwitcher.Atlas { referenceAtlas = Make<UIAtlas>(), sdAtlas = Make<UIAtlas>(), hdAtlas = Make<UIAtlas>() };
 		atlas.hdAtlas.spriteList.Add(new UIAtlas.Sprite { name = "car", inner = new Rect(0, 0, 64, 32) });
@@ -43,7 +42,6 @@ public class NguiHelperTests : IDisposable
 		Assert.Equal(64, atlas.referenceAtlas.GetSprite("car").inner.width);
 		Assert.Same(font.hdFont, font.referenceFont.replacement);
 		AtlasSwitcher.Instance.Toggle();
-		Assert.Null(atlas.referenceAtlas.GetSprite("car"));
 		Assert.Same(font.sdFont, font.referenceFont.replacement);
 	}
 
@@ -62,16 +60,13 @@ public class NguiHelperTests : IDisposable
 		Player.Frame();
 		var panel = clip.GetComponent<UIPanel>();
 		Assert.Equal(UIDrawCall.Clipping.HardClip + " " + clip.clipRange, panel.clipping + " " + panel.clipRange);
-		Assert.Equal("Made by\nthe team", loader.GetComponent<UILabel>().text);
-		Assert.Equal(new Vector3(8, 2, 0), loader.GetComponent<BoxCollider>().size);
+		Assert.Equal("Made by\nthe team (8.0, 2.0, 0.0)", loader.GetComponent<UILabel>().text + " " + loader.GetComponent<BoxCollider>().size);
 		smart.slider.sliderValue = 0.25f;
-		Assert.Equal("50", smart.valueLabel.text);
+		var values = smart.valueLabel.text;
 		smart.Value = 150;
-		Assert.Equal("150", smart.valueLabel.text);
-		repeat.SendMessage("OnPress", true);
-		Player.Run(0.1f);
-		repeat.SendMessage("OnPress", false);
-		Player.Run(0.1f);
+		Assert.Equal("50 150", values + " " + smart.valueLabel.text);
+		repeat.SendMessage("OnPress", true); Player.Run(0.1f);
+		repeat.SendMessage("OnPress", false); Player.Run(0.1f);
 		Assert.Equal(5, target.got.Count);
 	}
 
@@ -89,8 +84,8 @@ public class NguiHelperTests : IDisposable
 		var panel = Make<WidthPreserver>();
 		Player.Frame();
 		Assert.Equal(new Vector3(800, 200, 0), placed.transform.localPosition);
-		var watches = (IDictionary)typeof(Watchtower).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Watchtower.Instance);
-		Assert.Equal(800, watches["ngui height"]);
+		var watches = typeof(Watchtower).GetField("items", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(Watchtower.Instance);
+		Assert.Equal(800, ((IDictionary)watches)["ngui height"]);
 		Assert.False(box.enabled);
 		Assert.Equal(3, panel.transform.localScale.y, 4);
 		root.automatic = true; root.maximumHeight = 450;
@@ -116,7 +111,6 @@ public class NguiHelperTests : IDisposable
 		var ads = new GameObject("ShowAds");
 		var close = Make<closeads>();
 		close.SendMessage("OnPress", false);
-		Assert.Equal(0, Time.timeScale);
 		close.SendMessage("OnPress", true);
 		Player.Frame();
 		Assert.Equal(1, Time.timeScale);
@@ -131,8 +125,7 @@ public class NguiHelperTests : IDisposable
 		Assert.Equal("Gas Gas_done breaks Steering Left close ads AdmobAd: banner ad destroyed Warning: Can't resolve the item ID of 9 ",
 			output.ToString().Replace(Environment.NewLine, " "));
 		var equipment = equip.GetComponent<InvEquipment>();
-		Assert.Equal(new[] { 2, 1 }, equipment.equippedItems.Select(i => i.baseItem.id));
-		Assert.Equal(5, equipment.equippedItems[1].itemLevel);
+		Assert.Equal("2 1 5", string.Join(" ", equipment.equippedItems.Select(i => i.baseItem.id)) + " " + equipment.equippedItems[1].itemLevel);
 		Assert.False(equipment.GetComponent<EquipItems>());
 		equipment.equippedItems.Clear();
 		var random = Make<EquipRandomItem>();

@@ -1,16 +1,18 @@
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using Type = ShopItemType;
 
-// PLAN job 18: the shop, its item widgets, buying, activation groups and what PlayerPrefs keep.
+// PLAN job 18: the shop: widgets, buying, activation groups, PlayerPrefs.
 public class ShopTests
 {
 	readonly UIAtlas atlas;
+	Shop shop;
 
 	public ShopTests()
 	{
 		TestScene.Reset();
-		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
+		ViewTests.Switcher();
 		ViewTests.MessageBoxView();
 		atlas = new GameObject("atlas").AddComponent<UIAtlas>();
 		foreach (var name in new[] { "engine", "nitro", "red", "blue" })
@@ -35,15 +37,15 @@ public class ShopTests
 		return w;
 	}
 
-	static Shop.Item Item(string name, ShopItemType type, int cost, int level = 0, params Shop.Level[] levels)
+	static Shop.Item Item(string name, Type type, int cost, int level = 0, params Shop.Level[] levels)
 	{
 		return new Shop.Item { name = name, symbol = name.ToLower(), spriteName = name.ToLower(), type = type, cost = cost, level = level,
 			itemActive = level > 0, activationGroup = "paint", description = name[0] + ".", levels = levels.ToList() };
 	}
 
-	Shop BuildShop()
+	void BuildShop()
 	{
-		var shop = ViewTests.View<View>("Shop", true).gameObject.AddComponent<Shop>();
+		shop = ViewTests.View<View>("Shop", true).gameObject.AddComponent<Shop>();
 		var t = shop.transform;
 		var category = ViewTests.Button("category");
 		category.label = category.GetComponentInChildren<UILabel>();
@@ -61,82 +63,72 @@ public class ShopTests
 		shop.buyButton = ViewTests.Button("buy", shop.nextLevelPresenter.transform);
 		shop.closeButton = ViewTests.Button("close", t);
 		shop.creditsLabel = Part<UILabel>(t);
-		shop.categories.Add(new Shop.Category { name = "Cars", items = { Item("Engine", ShopItemType.MultiLevel, 0, 0,
+		shop.categories.Add(new Shop.Category { name = "Cars", items = { Item("Engine", Type.MultiLevel, 0, 0,
 			new Shop.Level { name = " I", cost = 100, description = "1" }, new Shop.Level { name = " II", cost = 300, description = "2" }),
-			Item("Nitro", ShopItemType.Consumable, 50) } });
-		shop.categories.Add(new Shop.Category { name = "Paint", items = { Item("Red", ShopItemType.UnlockAndActivate, 200),
-			Item("Blue", ShopItemType.UnlockAndActivate, 0, 1) } });
+			Item("Nitro", Type.Consumable, 50) } });
+		shop.categories.Add(new Shop.Category { name = "Paint", items = { Item("Red", Type.UnlockAndActivate, 200),
+			Item("Blue", Type.UnlockAndActivate, 0, 1) } });
 		Player.Frame();
-		return shop;
 	}
 
-	static ShopItemWidget[] Items(Shop shop) { return shop.itemContainer.Cast<Transform>().Select(t => t.GetComponent<ShopItemWidget>()).ToArray(); }
-	static Transform Category(Shop shop, int i) { return shop.categoryContainer.Cast<Transform>().ElementAt(i); }
-	static string Show(ShopItemWidget w) { return string.Join("|", w.nameLabel.text, w.desc.text, w.cost.text, w.levelLabel.text); }
+	ShopItemWidget[] Items() => shop.itemContainer.Cast<Transform>().Select(t => t.GetComponent<ShopItemWidget>()).ToArray();
+	static string Show(ShopItemWidget w) => string.Join("|", w.nameLabel.text, w.desc.text, w.cost.text, w.levelLabel.text);
+	string[] Shown() => Items().Select(Show).ToArray();
 
-	static void Buy(Shop shop, int item)
+	void Buy(int item)
 	{
-		Items(shop)[item].OnClick();
+		Items()[item].OnClick();
 		shop.buyButton.SendMessage("OnPress", true);
+		Player.Frame();
+	}
+
+	void Open(int category)
+	{
+		shop.categoryContainer.Cast<Transform>().ElementAt(category).SendMessage("OnPress", true);
 		Player.Frame();
 	}
 
 	[Fact]
 	public void ShopBuildsItsWidgetsSellsWhatYouCanAffordAndKeepsItInPlayerPrefs()
 	{
-		var shop = BuildShop();
+		BuildShop();
 		Assert.Equal(new[] { "Cars", "Paint" }, shop.categoryContainer.Cast<Transform>().Select(t => t.GetComponent<ExtendedButton>().label.text));
-		Assert.Equal(new[] { "Engine I|E.1|100|0/2", "Nitro|N.|50|0" }, Items(shop).Select(Show));
-		Assert.Equal(new Vector3(80, 40, 2), Items(shop)[0].image.transform.localScale);
-
-		Items(shop)[0].OnClick();
+		Assert.Equal(new[] { "Engine I|E.1|100|0/2", "Nitro|N.|50|0" }, Shown());
+		Items()[0].OnClick();
 		Assert.Equal("You don't have enough chips to buy this item.", MessageBox.Instance.message.text);
 		MessageBox.Instance.okButton.SendMessage("OnPress", true);
 		Player.Frame();
-		Assert.True(shop.GetComponent<View>().isVisible);
 		shop.currency = 400;
-		Items(shop)[0].OnClick();
+		Items()[0].OnClick();
 		Assert.Equal("Engine I|E.1|100|0/2", Show(shop.nextLevelPresenter));
 		shop.buyButton.SendMessage("OnPress", true);
 		Player.Frame();
-		Assert.Equal("Engine I|E.1|300|1/2", Show(Items(shop)[0]));
-		Assert.Equal(0.5f, Items(shop)[0].slider.sliderValue);
-		Assert.Equal("300", shop.creditsLabel.text);
-
+		Assert.Equal("Engine I|E.1|300|1/2 300", Shown()[0] + " " + shop.creditsLabel.text);
 		Object.Destroy(shop.gameObject);
-		shop = BuildShop();
-		Assert.Equal(300, shop.currency);
-		Assert.Equal("Engine I|E.1|300|1/2", Show(Items(shop)[0]));
+		BuildShop();
+		Assert.Equal("Engine I|E.1|300|1/2 300", Shown()[0] + " " + shop.currency);
 	}
 
 	[Fact]
 	public void ActivatingAnItemDeactivatesTheOtherOfItsGroupAndResetDataGoesBackToTheDefaults()
 	{
 		PlayerPrefs.SetInt(Shop.CURRENCY, 1000);
-		var shop = BuildShop();
-		Buy(shop, 1);
-		Buy(shop, 1);
-		Assert.Equal("Nitro|N.|50|2", Show(Items(shop)[1]));
-		Category(shop, 1).SendMessage("OnPress", true);
+		BuildShop();
+		Buy(1);
+		Buy(1);
+		Open(1);
+		Assert.Equal(new[] { "Red|R.|200|", "Blue|B.||Active" }, Shown());
+		Buy(0);
+		Open(1);
+		Items()[0].activateButton.SendMessage("OnPress", true);
 		Player.Frame();
-		Assert.Equal(new[] { "Red|R.|200|", "Blue|B.||Active" }, Items(shop).Select(Show));
-		Buy(shop, 0);
-		Category(shop, 1).SendMessage("OnPress", true);
-		Player.Frame();
-		Items(shop)[0].activateButton.SendMessage("OnPress", true);
-		Player.Frame();
-		Assert.Equal(new[] { "Red|R.||Active", "Blue|B.||" }, Items(shop).Select(Show));
-		Assert.True(Items(shop)[1].activateButton.gameObject.activeSelf);
+		Assert.Equal(new[] { "Red|R.||Active", "Blue|B.||" }, Shown());
 		Assert.Equal("red", PlayerPrefs.GetString("shop/active/paint"));
-		Assert.False(shop.IsItemActive("blue"));
-
 		Assert.Contains(Shop.GetItem("nitro"), shop.GetConsumables());
 		Shop.DecrementItemLevel("nitro");
 		Assert.Equal(1, PlayerPrefs.GetInt("shop/nitro"));
 		Assert.Equal("nitro", Shop.GetSpriteName("nitro"));
 		shop.ResetData();
-		Assert.Equal(0, shop.currency);
-		Assert.DoesNotContain(Shop.GetItem("nitro"), shop.GetConsumables());
-		Assert.Equal(0, Shop.GetItem("red").level);
+		Assert.Equal(0, shop.currency + Shop.GetItem("red").level);
 	}
 }

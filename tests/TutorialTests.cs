@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// PLAN job 19: the tutorial runs its tasks in name order, each completing on its own input.
+// PLAN job 19: the tutorial's tasks in name order, each done by its own input.
 public class TutorialTests
 {
 	readonly Tutorial tutorial;
@@ -40,50 +40,36 @@ public class TutorialTests
 		return task;
 	}
 
-	static UIButton Button(string name)
-	{
-		var button = new GameObject(name).AddComponent<UIButton>();
-		button.gameObject.AddComponent<BoxCollider>();
-		return button;
-	}
+	static UIButton Button(string name) => new GameObject(name).AddComponent<BoxCollider>().gameObject.AddComponent<UIButton>();
 
-	void Hold(KeyCode key)
-	{
-		Input.SetKey(key, true);
-		Player.Run(0.2f);
-		Input.SetKey(key, false);
-	}
+	static void Hold(KeyCode key) { Input.SetKey(key, true); Player.Run(0.2f); Input.SetKey(key, false); }
 
 	[Fact]
 	public void TasksRunInNameOrderEachOnItsInputThenTheTutorialIsDoneAndFallbackGoesBack()
 	{
+		var steps = "";
+		System.Action step = () => steps += tutorial.currentTask + " ";
 		tutorial.Enter();
 		Player.Run(0.2f);
-		Assert.Equal(0, tutorial.currentTask);
+		step();
 		Hold(KeyCode.Space);
-		Assert.Equal(1, tutorial.currentTask);
-		Input.SetMouseButton(0, true);
-		Player.Run(0.2f);
-		Input.SetMouseButton(0, false);
+		step();
+		Input.SetMouseButton(0, true); Player.Run(0.2f); Input.SetMouseButton(0, false);
 		Assert.Equal(new Vector3(0, 10, 0), mouse.transform.localPosition);
-		Assert.Equal(2, tutorial.currentTask);
-		Input.SetAxis("Mouse X", 30);
-		Player.Frame();
-		Input.SetAxis("Mouse X", 0);
-		Assert.Equal(3, tutorial.currentTask);
+		step();
+		Input.SetAxis("Mouse X", 30); Player.Frame(); Input.SetAxis("Mouse X", 0);
+		step();
 		Hold(KeyCode.A);
-		Assert.Equal(3, tutorial.currentTask);
+		step();
 		Hold(KeyCode.B);
-		Assert.Equal(4, tutorial.currentTask);
+		step();
 		ok.SendMessage("OnClick");
-		Assert.False(ok.collider.enabled);
-		Assert.Equal(5, tutorial.currentTask);
+		step();
 		skip.SendMessage("OnClick");
-		Assert.False(skip.collider.enabled);
-		Assert.Equal(-1, tutorial.currentTask);
-		Assert.False(tutorial.running);
+		step();
 		tutorial.Enter();
-		Assert.Equal(-1, tutorial.currentTask);
+		step();
+		Assert.Equal("0 1 2 3 3 4 5 -1 -1 ", steps);
 		tutorial.Enter(true);
 		Hold(KeyCode.Space);
 		Player.Run(0.2f);

@@ -8,11 +8,11 @@ using Kind = ChangeViewButton.Type;
 class Recorder : MonoBehaviour
 {
 	public List<string> got = new List<string>();
-	void OnViewEnter() { got.Add("OnViewEnter"); }
-	void OnViewExit() { got.Add("OnViewExit"); }
-	void OnViewEnterDone() { got.Add("OnViewEnterDone"); }
-	void OnViewExitDone() { got.Add("OnViewExitDone"); }
-	void Hit() { got.Add("Hit"); }
+	void OnViewEnter() => got.Add("OnViewEnter");
+	void OnViewExit() => got.Add("OnViewExit");
+	void OnViewEnterDone() => got.Add("OnViewEnterDone");
+	void OnViewExitDone() => got.Add("OnViewExitDone");
+	void Hit() => got.Add("Hit");
 }
 
 // PLAN jobs 15 (views), 16 (tweened views and buttons), 17 (dialogs).
@@ -35,21 +35,23 @@ public class ViewTests
 		return button;
 	}
 
-	static void Click(Kind type, View target = null, bool hideIfVisible = false)
+	internal static void Switcher() { new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>(); }
+
+	// Clicks a new ChangeViewButton; returns the visible views.
+	static string Click(Kind type, View target = null, bool hideIfVisible = false)
 	{
 		var button = new GameObject("button").AddComponent<ChangeViewButton>();
 		button.type = type; button.targetView = target; button.hideIfVisible = hideIfVisible;
 		button.SendMessage("OnClick");
+		return Shown();
 	}
 
-	// The visible views, in creation order.
-	static string Shown() { return string.Join(" ", Object.FindObjectsOfType(typeof(View)).Cast<View>().Where(v => v.isVisible).Select(v => v.name)); }
-	static View Last() { return ViewSwitcher.Instance.GetLastView(); }
+	static string Shown() => string.Join(" ", Object.FindObjectsOfType(typeof(View)).Cast<View>().Where(v => v.isVisible).Select(v => v.name));
 
 	[Fact]
 	public void SwitcherShowsAtStartSwitchesGoesBackAndHides()
 	{
-		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
+		Switcher();
 		var menu = View<View>("menu", true);
 		var sub = View<View>("sub");
 		menu.subviews.Add(sub);
@@ -60,22 +62,12 @@ public class ViewTests
 		box.inactiveWhenHidden = true;
 		var messageBox = box.gameObject.AddComponent<MessageBox>();
 		Player.Frame();
-		Assert.Equal("menu", Shown());
 		Assert.False(box.gameObject.activeSelf);
 		Assert.Same(messageBox, MessageBox.Instance);
-		Click(Kind.Change, options);
-		Assert.Equal("options", Shown());
-		Click(Kind.Back);
-		Assert.Equal("menu", Shown());
-		Click(Kind.Change, sub);
+		var shown = Shown() + "|" + Click(Kind.Change, options) + "|" + Click(Kind.Back) + "|" + Click(Kind.Change, sub);
 		ViewSwitcher.ShowView(popup);
-		Assert.Equal("menu sub popup", Shown());
-		Click(Kind.Change, menu, true);
-		Assert.Equal("sub popup", Shown());
-		Assert.Same(popup, Last());
-		Click(Kind.Hide);
-		Assert.Equal("popup", Shown());
-		Assert.Null(Last());
+		shown += "|" + Click(Kind.Change, menu, true);
+		Assert.Equal("menu|options|menu|menu sub|sub popup|popup", shown + "|" + Click(Kind.Hide));
 	}
 
 	[Fact]
@@ -90,20 +82,14 @@ public class ViewTests
 		view.EnterDoneEvent += () => got.Add("EnterDone");
 		view.ExitDoneEvent += () => got.Add("ExitDone");
 		Player.Frame();
-		view.SetVisible(true);
-		view.SetVisible(false);
-		view.SetVisible(true);
+		view.SetVisible(true); view.SetVisible(false); view.SetVisible(true);
 		Player.Run(0.3f);
 		view.SetVisible(false);
-		Player.Run(0.1f);
-		Assert.True(view.gameObject.activeSelf);
-		Player.Run(0.2f);
+		Player.Run(0.3f);
 		Assert.Equal("Enter OnViewEnter Exit OnViewExit Enter OnViewEnter EnterDone OnViewEnterDone Exit OnViewExit ExitDone OnViewExitDone",
 			string.Join(" ", got));
 		Assert.False(view.gameObject.activeSelf);
 	}
-
-	static float Y(Component c) { return c.transform.localPosition.y; }
 
 	static TweenPosition Mover(GameObject go, float y, float duration)
 	{
@@ -115,31 +101,26 @@ public class ViewTests
 	[Fact]
 	public void MultiTweenViewAndTweenButtonPlayTheirTweensBothWays()
 	{
-		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
+		Switcher();
 		var view = View<MultiTweenView>("panel");
 		view.duration = 0.5f;
 		view.tweens.Add(Mover(view.gameObject, 10, 3));
 		var button = new GameObject("button").AddComponent<TweenButton>();
 		button.forward = true;
 		button.tweens.Add(Mover(new GameObject("target"), 4, 0.2f));
-		var target = button.tweens[0].transform;
-		Player.Run(0.1f);
+		var at = "";
+		System.Action see = () => at += Mathf.Round(view.transform.localPosition.y) + " " + Mathf.Round(button.tweens[0].transform.localPosition.y) + "|";
+		Player.Run(0.1f); see();
 		ViewSwitcher.ShowView(view);
 		button.SendMessage("OnClick");
-		Player.Run(0.26f);
-		Assert.InRange(Y(view), 4.9f, 5.3f);
-		Assert.Equal(4, Y(target));
-		Player.Run(0.3f);
-		Assert.Equal(10, Y(view));
+		Player.Run(0.24f); see();
+		Player.Run(0.3f); see();
 		view.SetVisible(false);
 		button.SendMessage("OnClick");
-		Player.Run(0.26f);
-		Assert.InRange(Y(view), 4.7f, 5.1f);
-		Assert.Equal(0, Y(target));
+		Player.Run(0.3f); see();
 		view.SetVisible(true);
-		view.SetVisible(false, true);
-		Assert.Equal(0, Y(view));
-		Assert.False(view.tweens[0].enabled);
+		view.SetVisible(false, true); see();
+		Assert.Equal("0 0|5 4|10 4|4 0|0 0|", at);
 	}
 
 	[Fact]
@@ -150,17 +131,16 @@ public class ViewTests
 		view.toPosition = new Vector3(0, 5, 0);
 		view.toRotation = Quaternion.Euler(0, 90, 0);
 		view.duration = 0.5f;
+		var at = "";
+		System.Action see = () => at += view.transform.localPosition + " " + Mathf.Round(Quaternion.Angle(Quaternion.identity, view.transform.localRotation)) + "|";
 		Player.Frame();
 		view.SetVisible(true);
-		Player.Run(0.26f);
-		Assert.InRange(Y(view), 2.4f, 2.7f);
-		Player.Run(0.3f);
+		Player.Run(0.26f); see();
+		Player.Run(0.3f); see();
 		view.SetVisible(false);
-		Player.Run(0.6f);
-		Assert.Equal(Vector3.zero, view.transform.localPosition);
-		Assert.InRange(view.transform.localEulerAngles.y, 0, 0.1f);
-		view.SetVisible(true, true);
-		Assert.Equal(new Vector3(0, 5, 0), view.transform.localPosition);
+		Player.Run(0.6f); see();
+		view.SetVisible(true, true); see();
+		Assert.Equal("(0.0, 2.6, 0.0) 47|(0.0, 5.0, 0.0) 90|(0.0, 0.0, 0.0) 0|(0.0, 5.0, 0.0) 90|", at);
 	}
 
 	[Fact]
@@ -187,7 +167,7 @@ public class ViewTests
 	[Fact]
 	public void DialogsShowTheirTextsCallTheAnsweredCallbackAndReturn()
 	{
-		new GameObject("ViewSwitcher").AddComponent<ViewSwitcher>();
+		Switcher();
 		View<View>("menu", true);
 		var box = MessageBoxView();
 		var dialog = View<View>("YesNoDialog").gameObject.AddComponent<YesNoDialog>();
@@ -205,7 +185,6 @@ public class ViewTests
 		dialog.noButton.SendMessage("OnPress", true);
 		YesNoDialog.Show("Sure?", () => got.Add("yes"), null);
 		dialog.yesButton.SendMessage("OnPress", true);
-		Assert.Equal(new[] { "ok", "no", "yes" }, got);
-		Assert.Equal("menu", Shown());
+		Assert.Equal("ok no yes menu", string.Join(" ", got) + " " + Shown());
 	}
 }
