@@ -42,13 +42,11 @@ public class WatchtowerTests
 
 		Player.ClickGUI("boom");
 		Player.Frame();
+		Player.ClickGUI("wt-close");
+		Player.Frame();
 		Input.inputString = "boom";
 		Player.Frame();
 		Assert.Equal(2, runs);
-
-		Player.ClickGUI("wt-close");
-		Player.Frame();
-		Player.Frame();
 		Assert.False(Shows("Watchtower:"));
 	}
 

@@ -284,6 +284,7 @@ public class Watchtower : Singleton<Watchtower>
         {
             if (CheckCode(masterQuickCode))
             {
+                lastString1 = lastString2 = string.Empty;
                 operational = true;
                 allowHotkey = true;
             }
