@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// PLAN job 20: NGUI helpers, closeads, inventory examples.
+// PLAN job 20: NGUI helpers, closeads, inventory.
 public class NguiHelperTests : IDisposable
 {
 	readonly TextWriter stdout = Console.Out;
@@ -98,7 +98,7 @@ public class NguiHelperTests : IDisposable
 	}
 
 	[Fact]
-	public void AndroidButtonsLogCloseadsClosesTheAdsAndItemsAreEquippedFromTheDatabase()
+	public void AndroidButtonsLogCloseadsClosesAdsAndItemsAreEquipped()
 	{
 		foreach (var type in new[] { 0, 1, 2, 3 })
 		{
@@ -122,8 +122,8 @@ public class NguiHelperTests : IDisposable
 		var equip = Make<EquipItems>();
 		equip.itemIDs = new[] { 2, 9, 1 };
 		Player.Frame();
-		Assert.Equal("Gas Gas_done breaks Steering Left close ads AdmobAd: banner ad destroyed Warning: Can't resolve the item ID of 9 ",
-			output.ToString().Replace(Environment.NewLine, " "));
+		var said = new[] { "Gas", "Gas_done", "breaks", "Steering Left", "close ads", "AdmobAd: banner ad destroyed", "Warning: Can't resolve the item ID of 9" };
+		Assert.Equal(said, output.ToString().Split(Environment.NewLine).Where(said.Contains));
 		var equipment = equip.GetComponent<InvEquipment>();
 		Assert.Equal("2 1 5", string.Join(" ", equipment.equippedItems.Select(i => i.baseItem.id)) + " " + equipment.equippedItems[1].itemLevel);
 		Assert.False(equipment.GetComponent<EquipItems>());

@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 using Kind = ChangeViewButton.Type;
 
-// Records the messages its object gets.
+// Records the messages it gets.
 class Recorder : MonoBehaviour
 {
 	public List<string> got = new List<string>();
@@ -15,7 +15,7 @@ class Recorder : MonoBehaviour
 	void Hit() => got.Add("Hit");
 }
 
-// PLAN jobs 15 (views), 16 (tweened views and buttons), 17 (dialogs).
+// PLAN jobs 15 (views), 16 (tweened views, buttons), 17 (dialogs).
 public class ViewTests
 {
 	public ViewTests() { TestScene.Reset(); }
