@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// The player's car. While controlled, the Vertical axis drives it and the Horizontal axis steers it through its
-/// rigidbody, and the HUD shows its speed.
+/// rigidbody, and the HUD shows its speed. A car that nobody controls comes to rest.
 /// </summary>
 public class Car : MonoBehaviour
 {
@@ -26,6 +26,7 @@ public class Car : MonoBehaviour
 	{
 		if (!control)
 		{
+			rigidbody.velocity = Vector3.zero;
 			return;
 		}
 		float throttle = Input.GetAxis("Vertical");
