@@ -45,7 +45,7 @@ public class TutorialTests
 	static void Hold(KeyCode key) { Input.SetKey(key, true); Player.Run(0.2f); Input.SetKey(key, false); }
 
 	[Fact]
-	public void TasksRunInNameOrderEachOnItsInputThenTheTutorialIsDoneAndFallbackGoesBack()
+	public void TasksRunInNameOrderEachOnItsInputThenTheTutorialIsDoneAndFallbackGoesBackToATaskThatCompletesAgain()
 	{
 		var steps = "";
 		System.Action step = () => steps += tutorial.currentTask + " ";
@@ -77,5 +77,7 @@ public class TutorialTests
 		Assert.Equal(0, tutorial.currentTask);
 		Player.Run(0.1f);
 		Assert.InRange(mouse.transform.localPosition.y, 4.9f, 5.1f);
+		Hold(KeyCode.Space);
+		Assert.Equal(1, tutorial.currentTask);
 	}
 }

@@ -159,7 +159,6 @@ public class GameManager : Singleton<GameManager> {
 
 	public void Quit () {
         ScoreManager.Instance.Quit();
-		ScoreManager.Instance.Reset();
 		SwitchCar(ParkingArea.Instance.PutTheCar(defaultCar, 0, 0));
 		currentCar.ControlOff();
 	}

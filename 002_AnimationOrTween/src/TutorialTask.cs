@@ -41,6 +41,7 @@ public class TutorialTask : MonoBehaviour
     }
     public virtual void Enter()
     {
+        finished = false;
         if (skip) skip.collider.enabled = true;
         foreach (var tween in enterTweens)
         {
