@@ -40,7 +40,7 @@ public static class Play
 		switch (command)
 		{
 			case "wait": Player.Run(float.Parse(arg, CultureInfo.InvariantCulture)); break;
-			case "key": Input.SetKey(Key(arg), true); Player.Frame(); Input.SetKey(Key(arg), false); break;
+			case "key": Input.SetKey(Key(arg), true); Player.Frame(); Input.SetKey(Key(arg), false); Player.Frame(); break;
 			case "hold": Input.SetKey(Key(arg), true); break;
 			case "release": Input.SetKey(Key(arg), false); break;
 			case "axis":
@@ -82,7 +82,7 @@ public static class Play
 		return null;
 	}
 
-	/// <summary>Each visible view with the texts of its active labels, then what OnGUI, GUIText and Gizmos drew.</summary>
+	/// <summary>Each visible view with the texts of its active labels and inputs, then what the frame drew.</summary>
 	public static string ScreenText()
 	{
 		var text = new StringBuilder();
@@ -93,6 +93,8 @@ public static class Play
 			text.AppendLine("[" + view.name + "]");
 			foreach (var label in labels.Where(l => ViewOf(l.transform) == view))
 				text.AppendLine("  " + label.text + (label.color == Color.white ? "" : "  (" + label.color + ")"));
+			foreach (UIInput input in Object.FindObjectsOfType(typeof(UIInput)))
+				if (ViewOf(input.transform) == view) text.AppendLine("  " + input.name + ": " + input.text);
 		}
 		foreach (var line in Player.ScreenLines) text.AppendLine(line);
 		return text.ToString();

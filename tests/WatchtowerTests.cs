@@ -54,20 +54,15 @@ public class WatchtowerTests
 	public void HotkeyTogglesOnlyOnceAllowed()
 	{
 		Player.Frame();
-		Input.SetKey(KeyCode.BackQuote, true);
-		Player.Frame();
+		Play.Execute("key BackQuote");
 		Assert.False(tower.operational);
-		Input.SetKey(KeyCode.BackQuote, false);
-		Player.Frame();
 		tower.allowHotkey = true;
-		Input.SetKey(KeyCode.BackQuote, true);
-		Player.Frame();
+		Play.Execute("key BackQuote");
 		Assert.True(Shows("Watchtower:"));
-		Input.SetKey(KeyCode.BackQuote, false);
-		Player.Frame();
-		Input.SetKey(KeyCode.BackQuote, true);
-		Player.Frame();
+		Play.Execute("key BackQuote");
 		Assert.False(tower.operational);
+		Play.Execute("key BackQuote");
+		Assert.True(tower.operational);
 	}
 
 	[Fact]
