@@ -21,10 +21,16 @@ public class dreamloLeaderBoard : MonoBehaviour
 
 	public void AddScore(string playerName, int totalScore)
 	{
-		File.AppendAllText(path, playerName + "\t" + totalScore + "\n");
+		try { File.AppendAllText(path, playerName + "\t" + totalScore + "\n"); }
+		catch (Exception)
+		{
+			NetworkErrorEvent();
+			return;
+		}
 		LoadScores();
 	}
 
+	// No file yet is an empty board; a store that can't be read, or a line that isn't "name<TAB>number", is a failed request.
 	public void LoadScores()
 	{
 		try
@@ -32,7 +38,8 @@ public class dreamloLeaderBoard : MonoBehaviour
 			scores = File.ReadAllLines(path).Select(line => line.Split('\t'))
 				.Select(f => new Score { playerName = f[0], score = int.Parse(f[1]) }).ToList();
 		}
-		catch (Exception e) when (e is IOException || e is UnauthorizedAccessException)
+		catch (FileNotFoundException) { scores = new List<Score>(); }
+		catch (Exception)
 		{
 			NetworkErrorEvent();
 			return;

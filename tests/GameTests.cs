@@ -149,7 +149,9 @@ public class GameTests
 	public void MainMenuPlaysAndQuitsToTheIntro()
 	{
 		StartGame();
-		Run("key Escape", "click Quit", "click Play", "wait 1.1");
+		Run("key Escape", "click Quit", "wait 5", "click Play");
+		Assert.Contains("Time: 60", Play.ScreenText());
+		Run("wait 1.1");
 		Assert.Contains("Time: 59", Play.ScreenText());
 		Assert.True(GameManager.Instance.currentCar.control);
 		Run("key Escape", "click Quit", "click Quit");
@@ -157,22 +159,30 @@ public class GameTests
 	}
 
 	[Fact]
-	public void SubmittedScoresAreListedHighToLow()
+	public void SubmittedScoresAreListedHighToLowOnAFreshOrWorkingStoreElseTheErrorShows()
 	{
 		StartGame();
-		string store = Path.GetTempFileName();
-		File.WriteAllText(store, "Ann\t300\nZed\t50\n");
+		string store = Path.Combine(Path.GetTempPath(), Path.GetRandomFileName());
 		ScoreManager.Instance.leaderScoreBoard.path = store;
-		Run("wait 61", "click Submit", "click Name", "type Bob", "click Submit");
+		Run("wait 61", "click Scoreboard");
+		Assert.False(LeaderBoard.Instance.loadingLabel.gameObject.activeSelf);
+		File.WriteAllText(store, "Ann\t300\nZed\t50\n");
+		Run("click Back", "click Submit", "click Name", "type Bob");
+		Assert.Contains("Name: Bob", Play.ScreenText());
+		Run("click Submit");
 		var entries = LeaderBoard.Instance.entryParent.Cast<Transform>().Select(t => t.GetComponent<LeaderBoardEntry>())
 			.OrderByDescending(e => e.transform.localPosition.y).Select(e => e.playerName.text + " " + e.playerScore.text);
 		Assert.Equal(new[] { "Ann 300", "Zed 50", "Bob 0" }, entries);
 		Run("click Back", "click Scoreboard");
 		Assert.Equal(3, LeaderBoard.Instance.entryParent.childCount);
 		File.Delete(store);
+		Directory.CreateDirectory(store);
 		Run("click Back", "click Scoreboard");
 		Assert.StartsWith("Couldn't load leaderboard.", LeaderBoard.Instance.loadingLabel.text);
 		Assert.Equal(Color.yellow, LeaderBoard.Instance.loadingLabel.color);
+		Run("click Back", "click Submit", "click Submit");
+		Assert.StartsWith("Couldn't load leaderboard.", LeaderBoard.Instance.loadingLabel.text);
+		Directory.Delete(store);
 	}
 
 	[Fact]
@@ -181,7 +191,8 @@ public class GameTests
 		StartGame();
 		var first = GameManager.Instance.currentCar;
 		UnityEngine.Random.seed = 3;
-		Run("type n");
+		Run("axis Vertical 1", "wait 0.5", "type n", "axis Vertical 0");
+		var left = first.transform.position;
 		Assert.NotEqual(first, GameManager.Instance.currentCar);
 		Assert.Equal("Controlled", Car.tag);
 		var camera = Camera.main.transform;
@@ -192,5 +203,6 @@ public class GameTests
 		Assert.InRange(Vector3.Distance(camera.position, Car.position), 9f, 13f);
 		Run("type fin");
 		Near(GreenParkingSpace.Instance.transform.position, Car.position);
+		Assert.Equal(left, first.transform.position);
 	}
 }

@@ -111,6 +111,7 @@ public class ViewTests
 		var at = "";
 		System.Action see = () => at += Mathf.Round(view.transform.localPosition.y) + " " + Mathf.Round(button.tweens[0].transform.localPosition.y) + "|";
 		Player.Run(0.1f); see();
+		Time.timeScale = 0;   // NGUI tweens on while the game is paused
 		ViewSwitcher.ShowView(view);
 		button.SendMessage("OnClick");
 		Player.Run(0.24f); see();

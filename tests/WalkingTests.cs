@@ -24,6 +24,9 @@ public class WalkingTests
 		var model = new GameObject("model");
 		model.transform.parent = strider.transform;
 		var animator = model.AddComponent<Animator>();
+		var floor = new GameObject("floor");
+		floor.transform.position = new Vector3(0, -1.5f, 0);
+		floor.AddComponent<BoxCollider>().size = new Vector3(100, 1, 100);
 
 		Input.SetAxis("Vertical", 1);
 		Input.SetAxis("Horizontal", -1);
@@ -48,6 +51,7 @@ public class WalkingTests
 		strider.conf.yawMulti = 90;
 		Player.Run(0.5f);
 		Assert.InRange(strider.transform.eulerAngles.y, 43, 45.1f);
+		Assert.Equal(0, strider.transform.position.y);
 	}
 
 	[Fact]

@@ -15,8 +15,9 @@ namespace UnityEngine
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
 		public static float timeScale { get; set; } = 1f;
+		internal static float unscaledDeltaTime;
 		internal static int frameCount;
-		internal static void Advance(float seconds) { deltaTime = seconds * timeScale; time += deltaTime; frameCount++; }
+		internal static void Advance(float seconds) { unscaledDeltaTime = seconds; deltaTime = seconds * timeScale; time += deltaTime; frameCount++; }
 	}
 
 	public enum KeyCode
@@ -111,7 +112,7 @@ namespace UnityEngine
 		}
 	}
 
-	/// <summary>Kept in playerprefs.json in the working directory, written on Save.</summary>
+	/// <summary>Kept in playerprefs.json in the working directory, written on Save and when the program ends.</summary>
 	public static class PlayerPrefs
 	{
 		const string FileName = "playerprefs.json";
@@ -119,6 +120,7 @@ namespace UnityEngine
 
 		static Dictionary<string, string> Load()
 		{
+			AppDomain.CurrentDomain.ProcessExit += (sender, e) => Save();
 			return File.Exists(FileName) ? JsonSerializer.Deserialize<Dictionary<string, string>>(File.ReadAllText(FileName)) : new Dictionary<string, string>();
 		}
 		public static void Save() { File.WriteAllText(FileName, JsonSerializer.Serialize(values)); }

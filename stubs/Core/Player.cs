@@ -20,7 +20,7 @@ namespace UnityEngine
 		static string levelName;
 		static int levelIndex;
 
-		/// <summary>What OnGUI, GUIText and Gizmos drew in the last frame, a line per control.</summary>
+		/// <summary>What the last frame drew: Debug's lines, OnGUI, GUIText and Gizmos, a line per control.</summary>
 		public static readonly List<string> ScreenLines = new List<string>();
 		/// <summary>Called by Application.LoadLevel at the end of the frame with the level's name (or null) and index (or -1).</summary>
 		public static Action<string, int> SceneLoader;
@@ -34,6 +34,7 @@ namespace UnityEngine
 		public static void Frame(float seconds = 0.02f)
 		{
 			inFrame = true;
+			ScreenLines.Clear();
 			Time.Advance(seconds);
 			foreach (var b in pendingAwake.ToList())
 			{
@@ -46,7 +47,6 @@ namespace UnityEngine
 			CallAll("Update");
 			foreach (var mb in scene.ToList().SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList()) RunTimers(mb);
 			CallAll("LateUpdate");
-			ScreenLines.Clear();
 			RunGUI();
 			foreach (var o in destroyQueue.ToList()) DestroyNow(o);
 			destroyQueue.Clear();

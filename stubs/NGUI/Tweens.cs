@@ -1,5 +1,6 @@
 // Stand-in for NGUI's tweeners: UITweener moves its factor over `duration` seconds in Update (forward 0 to 1,
-// backward 1 to 0), samples it, and disables itself at the end. TweenPosition and TweenRotation.
+// backward 1 to 0; the frame's seconds, not scaled by timeScale), samples it, and disables itself at the end.
+// TweenPosition and TweenRotation.
 using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
@@ -23,7 +24,7 @@ public abstract class UITweener : MonoBehaviour
 
 	void Update()
 	{
-		float step = duration > 0 ? Time.deltaTime / duration : 1f;
+		float step = duration > 0 ? Time.unscaledDeltaTime / duration : 1f;
 		factor = Mathf.Clamp01(factor + (forward ? step : -step));
 		Sample(factor);
 		if (factor == (forward ? 1f : 0f)) enabled = false;

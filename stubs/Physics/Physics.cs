@@ -57,7 +57,34 @@ namespace UnityEngine
 
 	public class CharacterController : Collider
 	{
-		public void Move(Vector3 motion) { transform.position += motion; }
+		// Unity's default controller size: height 2, radius 0.5, centred on the object.
+		internal override void Box(out Vector3 min, out Vector3 max)
+		{
+			Vector3 h = new Vector3(0.5f, 1f, 0.5f);
+			min = transform.position - h; max = transform.position + h;
+		}
+
+		// Axis by axis, the motion stops at the face of an enabled, non-trigger box it would enter.
+		public void Move(Vector3 motion)
+		{
+			for (int i = 0; i < 3; i++)
+			{
+				Vector3 min, max, bmin, bmax, step = Vector3.zero;
+				Box(out min, out max);
+				float m = motion[i];
+				foreach (Collider c in Physics.Colliders())
+				{
+					if (c.isTrigger || c.gameObject == gameObject) continue;
+					c.Box(out bmin, out bmax);
+					int j = (i + 1) % 3, k = (i + 2) % 3;
+					if (min[j] >= bmax[j] || bmin[j] >= max[j] || min[k] >= bmax[k] || bmin[k] >= max[k]) continue;
+					if (m > 0 && max[i] <= bmin[i]) m = Mathf.Min(m, bmin[i] - max[i]);
+					if (m < 0 && min[i] >= bmax[i]) m = Mathf.Max(m, bmax[i] - min[i]);
+				}
+				step[i] = m;
+				transform.position += step;
+			}
+		}
 	}
 
 	public partial class Rigidbody
