@@ -54,10 +54,7 @@ namespace UnityEngine
 			float d = Math.Min(Math.Abs(Dot(a, b)), 1);
 			return d > 1 - 1e-6f ? 0 : (float)Math.Acos(d) * 2 * Mathf.Rad2Deg;
 		}
-		public static bool operator ==(Quaternion a, Quaternion b) => Dot(a, b) > 1 - 1e-6f;
-		public static bool operator !=(Quaternion a, Quaternion b) => !(a == b);
 
-		public static Quaternion LookRotation(Vector3 forward) => LookRotation(forward, Vector3.up);
 		public static Quaternion LookRotation(Vector3 forward, Vector3 up)
 		{
 			Vector3 f = forward.normalized, r = Vector3.Cross(up, f);
