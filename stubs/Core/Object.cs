@@ -61,7 +61,6 @@ namespace UnityEngine
 	public class UnityException : Exception
 	{
 		public UnityException() { }
-		public UnityException(string message) : base(message) { }
 	}
 
 	public enum SendMessageOptions { RequireReceiver, DontRequireReceiver }
