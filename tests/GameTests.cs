@@ -53,7 +53,7 @@ public class GameTests
 		Assert.Contains("Time: 60", screen);
 		Assert.Contains("Score: 0", screen);
 		Assert.Contains("Speed: 0", screen);
-		Assert.Equal(ParkingArea.Instance.GetParkingCount() - ParkingArea.Instance.FreeSpaces, GameObject.Find("Cars").transform.childCount);
+		Assert.Equal(ParkingArea.Instance.GetParkingCount() - ParkingArea.Instance.FreeSpaces, GameObject.Find("Cars").transform.Cast<Transform>().Count());
 		Near(new Vector3(-11.35f, 0.5f, 0), Car.position);
 		var goal = GreenParkingSpace.Instance.transform;
 		var arrow = HUD3D.Instance.arrowCamera.transform;
@@ -168,7 +168,7 @@ public class GameTests
 			.OrderByDescending(e => e.transform.localPosition.y).Select(e => e.playerName.text + " " + e.playerScore.text);
 		Assert.Equal(new[] { "Ann 300", "Zed 50", "Bob 0" }, entries);
 		Run("click Back", "click Scoreboard");
-		Assert.Equal(3, LeaderBoard.Instance.entryParent.childCount);
+		Assert.Equal(3, LeaderBoard.Instance.entryParent.Cast<Transform>().Count());
 		File.Delete(store);
 		Run("click Back", "click Scoreboard");
 		Assert.StartsWith("Couldn't load leaderboard.", LeaderBoard.Instance.loadingLabel.text);

@@ -103,7 +103,7 @@ public class MouseScreenTests
 		Near(new Vector3(0, 0, 2.5f), Mouse.GetMouseCollision(far.transform));
 
 		Input.mousePosition = new Vector3(Screen.width, Center.y, 0);   // the right edge: 30 degrees up and down
-		Near(new Vector3(10 * Mathf.Tan(Mathf.PI / 6) * Screen.width / Screen.height, 0, 0), Mouse.GetPosition(10));
+		Near(new Vector3(10 * Mathf.Tan(30 * Mathf.Deg2Rad) * Screen.width / Screen.height, 0, 0), Mouse.GetPosition(10));
 		Assert.Equal(Vector3.zero, Mouse.GetMouseCollision());
 		Assert.Equal(Vector3.zero, Mouse.GetMouseCollision(far.transform));
 	}

@@ -68,7 +68,7 @@ public class TransformHelperTests
 		Near(Vector3.right, look.transform.forward);
 		target.position = new Vector3(0, 0, -10);
 		Player.Frame();
-		Near(Vector3.back, look.transform.forward);
+		Near(new Vector3(0, 0, -1), look.transform.forward);
 	}
 
 	[Fact]
@@ -77,10 +77,10 @@ public class TransformHelperTests
 		var a = Make<StandbyPosition>("a");
 		var b = Make<StandbyPosition>("b");
 		a.gamePosition = b.gamePosition = Vector3.one;
-		a.standbyPosition = b.standbyPosition = Vector3.down;
+		a.standbyPosition = b.standbyPosition = new Vector3(0, -1, 0);
 		Player.Frame();
 		b.StandbyOthers();
-		Assert.Equal(Vector3.down, a.transform.position);
+		Assert.Equal(new Vector3(0, -1, 0), a.transform.position);
 		Assert.Equal(Vector3.one, b.transform.position);
 	}
 

@@ -132,7 +132,7 @@ public class ViewTests
 		view.toRotation = Quaternion.Euler(0, 90, 0);
 		view.duration = 0.5f;
 		var at = "";
-		System.Action see = () => at += view.transform.localPosition + " " + Mathf.Round(Quaternion.Angle(Quaternion.identity, view.transform.localRotation)) + "|";
+		System.Action see = () => at += view.transform.localPosition + " " + Mathf.Round(view.transform.eulerAngles.y) + "|";
 		Player.Frame();
 		view.SetVisible(true);
 		Player.Run(0.26f); see();

@@ -98,7 +98,8 @@ public class ZombieMineTests
 		Player.Frame();
 		var explosion = GameObject.Find("explosion(Clone)").transform;
 		Assert.True(Vector3.Distance(explosion.position, new Vector3(0, 0, 0.45f)) < 0.001f);
-		Assert.True(Quaternion.Angle(explosion.rotation, Quaternion.FromToRotation(Vector3.up, Vector3.back)) < 0.1f);
+		// up turned onto the contact normal (back) about x, so forward points up
+		Assert.True(Vector3.Distance(explosion.TransformDirection(Vector3.up), new Vector3(0, 0, -1)) + Vector3.Distance(explosion.forward, Vector3.up) < 0.002f);
 		Assert.True(mine.audio.isPlaying);
 		Assert.Equal(0.1f, mine.transform.position.y, 3);
 		Player.Run(0.9f);

@@ -27,7 +27,6 @@ namespace UnityEngine
 		}
 		internal Transform parentRaw { set { parentTransform = value; value.children.Add(this); } }
 		public Transform root { get { return parent == null ? this : parent.root; } }
-		public int childCount { get { return children.Count; } }
 		public IEnumerator GetEnumerator() { return children.ToArray().GetEnumerator(); }
 
 		public Vector3 position
