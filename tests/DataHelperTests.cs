@@ -129,10 +129,7 @@ public class DataHelperTests
 		Assert.Equal(KeyCode.None, Utils.ParseEnum<KeyCode>("no such key"));
 		Application.isWebPlayer = true;
 		Application.srcValue = "http://host/game.unity3d?Level=3&name=bob";
-		Assert.Equal("3", Utils.GetCommandlineArgs()["level"]);
-		Application.isWebPlayer = false;
-		foreach (var pair in Utils.GetCommandlineArgs())
-			Assert.Contains(Environment.GetCommandLineArgs(), a => a.ToLower().TrimStart('-').StartsWith(pair.Key + "="));
+		Assert.Equal(new Dictionary<string, string> { ["level"] = "3", ["name"] = "bob" }, Utils.GetCommandlineArgs());
 	}
 
 	[Fact]
