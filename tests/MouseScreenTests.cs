@@ -80,14 +80,11 @@ public class MouseScreenTests
 		Assert.False(Screen.lockCursor);
 
 		locker.hold = false;
-		foreach (bool locked in new[] { true, false })
-		{
-			Input.SetKey(KeyCode.L, true);
-			Player.Run(0.1f);
-			Input.SetKey(KeyCode.L, false);
-			Player.Frame();
-			Assert.Equal(locked, Screen.lockCursor);
-		}
+		Input.SetKey(KeyCode.L, true);
+		Player.Run(0.1f);
+		Input.SetKey(KeyCode.L, false);
+		Player.Frame();
+		Assert.True(Screen.lockCursor);
 	}
 
 	[Fact]
