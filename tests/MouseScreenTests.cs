@@ -128,12 +128,14 @@ public class MouseScreenTests
 	}
 
 	[Fact]
-	public void ScreenWatchdogLeavesAWebPlayerAlone()
+	public void ScreenWatchdogLeavesAWebPlayerAloneAndVersionNumberShowsTheVersion()
 	{
 		Application.isWebPlayer = true;
 		new GameObject("dog").AddComponent<ScreenWatchdog>().screenMode = ScreenWatchdog.FullscreenMode.Fullscreen;
+		new GameObject("version").AddComponent<VersionNumber>().version = "1.2.3";
 		Player.Run(6);
 		Assert.False(Screen.fullScreen);
+		Assert.Equal(new[] { "1.2.3" }, Player.ScreenLines);
 	}
 
 	[Fact]
