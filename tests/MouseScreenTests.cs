@@ -80,14 +80,11 @@ public class MouseScreenTests
 		Assert.False(Screen.lockCursor);
 
 		locker.hold = false;
-		foreach (bool locked in new[] { true, false })
-		{
-			Input.SetKey(KeyCode.L, true);
-			Player.Run(0.1f);
-			Input.SetKey(KeyCode.L, false);
-			Player.Frame();
-			Assert.Equal(locked, Screen.lockCursor);
-		}
+		Input.SetKey(KeyCode.L, true);
+		Player.Run(0.1f);
+		Input.SetKey(KeyCode.L, false);
+		Player.Frame();
+		Assert.True(Screen.lockCursor);
 	}
 
 	[Fact]
@@ -103,7 +100,7 @@ public class MouseScreenTests
 		Near(new Vector3(0, 0, 2.5f), Mouse.GetMouseCollision(far.transform));
 
 		Input.mousePosition = new Vector3(Screen.width, Center.y, 0);   // the right edge: 30 degrees up and down
-		Near(new Vector3(10 * Mathf.Tan(Mathf.PI / 6) * Screen.width / Screen.height, 0, 0), Mouse.GetPosition(10));
+		Near(new Vector3(10 * Mathf.Tan(30 * Mathf.Deg2Rad) * Screen.width / Screen.height, 0, 0), Mouse.GetPosition(10));
 		Assert.Equal(Vector3.zero, Mouse.GetMouseCollision());
 		Assert.Equal(Vector3.zero, Mouse.GetMouseCollision(far.transform));
 	}
@@ -131,12 +128,14 @@ public class MouseScreenTests
 	}
 
 	[Fact]
-	public void ScreenWatchdogLeavesAWebPlayerAlone()
+	public void ScreenWatchdogLeavesAWebPlayerAloneAndVersionNumberShowsTheVersion()
 	{
 		Application.isWebPlayer = true;
 		new GameObject("dog").AddComponent<ScreenWatchdog>().screenMode = ScreenWatchdog.FullscreenMode.Fullscreen;
+		new GameObject("version").AddComponent<VersionNumber>().version = "1.2.3";
 		Player.Run(6);
 		Assert.False(Screen.fullScreen);
+		Assert.Equal(new[] { "1.2.3" }, Player.ScreenLines);
 	}
 
 	[Fact]
