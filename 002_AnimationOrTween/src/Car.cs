@@ -19,7 +19,6 @@ public class Car : MonoBehaviour
 	public void ControlOff()
 	{
 		control = false;
-		rigidbody.velocity = Vector3.zero;
 	}
 
 	void FixedUpdate()
