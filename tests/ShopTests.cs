@@ -124,6 +124,9 @@ public class ShopTests
 		Player.Frame();
 		Assert.Equal(new[] { "Red|R.||Active", "Blue|B.||" }, Shown());
 		Assert.Equal("red", PlayerPrefs.GetString("shop/active/paint"));
+		var plain = Widget("plain");   // no activate button
+		plain.Load(Shop.GetItem("blue"));
+		Assert.Equal("Blue|B.||", Show(plain));
 		Assert.Contains(Shop.GetItem("nitro"), shop.GetConsumables());
 		Shop.DecrementItemLevel("nitro");
 		Assert.Equal(1, PlayerPrefs.GetInt("shop/nitro"));

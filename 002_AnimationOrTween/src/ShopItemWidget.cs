@@ -85,7 +85,8 @@ public class ShopItemWidget : MonoBehaviour
                 else
                 {
                     cost.text = string.Empty;
-                    activateButton.gameObject.SetActive(true);
+                    if (activateButton != null)
+                        activateButton.gameObject.SetActive(true);
                 }
             }
             else
