@@ -54,6 +54,9 @@ public class GameTests
 		Assert.Contains("Score: 0", screen);
 		Assert.Contains("Speed: 0", screen);
 		Assert.Equal(ParkingArea.Instance.GetParkingCount() - ParkingArea.Instance.FreeSpaces, GameObject.Find("Cars").transform.Cast<Transform>().Count());
+		UnityEngine.Random.seed = 1;
+		var goals = Enumerable.Range(0, 5).Select(i => { ParkingArea.Instance.PutRandomParkingGoal(); return GreenParkingSpace.Instance.transform.position; });
+		Assert.True(goals.Distinct().Count() > 1);
 		Near(new Vector3(-11.35f, 0.5f, 0), Car.position);
 		var goal = GreenParkingSpace.Instance.transform;
 		var arrow = HUD3D.Instance.arrowCamera.transform;

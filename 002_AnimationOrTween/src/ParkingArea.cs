@@ -54,7 +54,7 @@ public class ParkingArea : Singleton<ParkingArea> {
 	public void PutRandomParkingGoal () {
 		var Parkings = GetAllFreeSpaces();
 
-		var space = Parkings[1];
+		var space = Parkings[Random.Range(1, Parkings.Count)];
 		Debug.Log(space);
 		space.PutParkingGoal();
 
