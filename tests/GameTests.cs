@@ -111,6 +111,9 @@ public class GameTests
 		Assert.Equal("Time: 67", hud.TimerLabel.text);
 		Assert.Contains("[Bonus]", Play.ScreenText());
 		Run("wait 2.5");
+		Assert.True(GameManager.Instance.cam2.enabled && !GameManager.Instance.cam1.enabled);   // the ad, before the level loads
+		Assert.Equal(1, GameManager.Instance.lvl_num);
+		Run("wait 2");
 		Assert.Equal(2, GameManager.Instance.lvl_num);
 		Assert.Contains("Time: 60", Play.ScreenText());
 	}

@@ -180,6 +180,7 @@ public class GameManager : Singleton<GameManager> {
 
         cam1.enabled = false;
         cam2.enabled = true;
+        yield return new WaitForSeconds(2.0f);
 
         remove_ad();
 
