@@ -54,6 +54,7 @@ public class DataHelperTests
 		new PlayerPrefInt("int", 1).Value = 5;
 		new PlayerPrefBool("bool", false).Value = true;
 		new PlayerPrefString("string", "").Value = "hi";
+		PlayerPrefs.SetInt("zero", 7);
 		new PlayerPrefInt("zero", 7).Value = 0;
 		var prefs = typeof(PlayerPrefs);
 		prefs.GetField("values", BindingFlags.NonPublic | BindingFlags.Static)
@@ -61,8 +62,7 @@ public class DataHelperTests
 		Assert.Equal(5, new PlayerPrefInt("int", 1).Value);
 		Assert.True(new PlayerPrefBool("bool", false).Value);
 		Assert.Equal("hi", new PlayerPrefString("string", "").Value);
-		// The cache starts at default(int), so a first write of 0 is taken for no change.
-		Assert.False(PlayerPrefs.HasKey("zero"));
+		Assert.Equal(0, new PlayerPrefInt("zero", 7).Value);
 	}
 
 	[Fact]

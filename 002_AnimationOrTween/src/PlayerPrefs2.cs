@@ -27,9 +27,8 @@ public abstract class PlayerPref<T> where T: System.IComparable{
 
 	protected void Set(T value, System.Action<string, T> setter)
 	{
-		// Compares against the cache, which is default(T) before any read. Setting 0 or false
-		// first without a get writes nothing.
-		if(!value.Equals(currentValue))
+		// Until the first Set, always writes; after it, compares against the cache.
+		if(!readDone || !value.Equals(currentValue))
 		{
 			currentValue = value;
 			setter(key, value);
