@@ -54,6 +54,9 @@ public class MouseScreenTests
 		Player.Run(0.1f);
 		Vector3 seen = cam.WorldToScreenPoint(box.transform.position);
 		Near(new Vector3(Center.x + 100, Center.y - 50, 13.9f), seen);   // a unit nearer than the floor's face
+		floor.gameObject.layer = 0;
+		Player.Run(0.1f);
+		Near(seen, cam.WorldToScreenPoint(box.transform.position));   // nothing in the mask under it: the depth stays
 
 		Input.SetMouseButton(0, false);
 		Player.Frame();

@@ -36,11 +36,11 @@ public class DragAndDrop : MonoBehaviour
 		Ray ray = Camera.main.ScreenPointToRay(curScreenPoint);
 		RaycastHit collisionInfo = new RaycastHit();
 			
-		Physics.Raycast(ray, out collisionInfo , 10000, layerMask.value);
+		if (!Physics.Raycast(ray, out collisionInfo , 10000, layerMask.value)) return;
 		
 		Vector3 worldPoint = Camera.main.WorldToScreenPoint(collisionInfo.point);
 		// Sets the drag depth one unit nearer the camera than the surface under the cursor. A
-		// missed raycast leaves the point at the world origin.
+		// missed raycast keeps the depth it had.
 		screenPoint.z = worldPoint.z - 1;
 
 	}
