@@ -100,6 +100,9 @@ public class WalkingTests
 		orbit.zoomAxis.Press(0.2f);
 		Player.Frame();
 		Near(new Vector3(-7.794f, 0, -4.5f), orbit.transform.position);
+		orbit.zoomAxis.Press(1);
+		Player.Run(0.2f);
+		Near(Vector3.zero, orbit.transform.position);   // zoomed in to the target, not through it
 	}
 
 	[Fact]

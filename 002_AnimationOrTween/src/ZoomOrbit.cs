@@ -37,7 +37,7 @@ public class ZoomOrbit : MonoBehaviour {
 			
 			Quaternion rotation = Quaternion.Euler(y,x,0);
 			
-			distance = distance - zoomAxis.Value * 5;
+			distance = Mathf.Max(distance - zoomAxis.Value * 5, 0);
 			
 			Vector3 negDistance = new Vector3(0.0f, 0.0f, -distance);
 			Vector3 position = rotation * negDistance + target.position;
