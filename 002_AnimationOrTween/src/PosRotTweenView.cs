@@ -23,7 +23,7 @@ public class PosRotTweenView : View
 
     public override void OnExit(bool instant = false)
     {
-        base.OnEnter(instant);
+        base.OnExit(instant);
         Switch(false, instant);
     }
 
