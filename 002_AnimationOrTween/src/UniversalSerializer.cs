@@ -28,7 +28,7 @@ public class UniversalSerializer
         {
             bf.Serialize(sWrite, data);
 
-            return sWrite.GetBuffer();
+            return sWrite.ToArray();
         }
     }
 
