@@ -2,7 +2,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// PLAN job 21: ZombiesAI and Mine (001_part) on the stand-in physics.
+// ZombiesAI and Mine on the stand-in physics.
 public class ZombieMineTests
 {
 	public ZombieMineTests() { TestScene.Reset(); }
