@@ -3,7 +3,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// PLAN job 24: mouse and screen helpers on the stand-in camera, raycasts and mouse messages.
+// Mouse and screen helpers on the stand-in camera, raycasts and mouse messages.
 public class MouseScreenTests
 {
 	public MouseScreenTests() { TestScene.Reset(); }

@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// PLAN job 20: NGUI helpers, closeads, inventory.
+// NGUI helpers, closeads, inventory.
 public class NguiHelperTests : IDisposable
 {
 	readonly TextWriter stdout = Console.Out;

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 using Type = ShopItemType;
 
-// PLAN job 18: the shop: widgets, buying, activation groups, PlayerPrefs.
+// The shop: widgets, buying, activation groups, PlayerPrefs.
 public class ShopTests
 {
 	readonly UIAtlas atlas;

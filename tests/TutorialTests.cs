@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// PLAN job 19: the tutorial's tasks in name order, each done by its own input.
+// The tutorial's tasks in name order, each done by its own input.
 public class TutorialTests
 {
 	readonly Tutorial tutorial;

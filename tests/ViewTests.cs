@@ -15,7 +15,7 @@ class Recorder : MonoBehaviour
 	void Hit() => got.Add("Hit");
 }
 
-// PLAN jobs 15 (views), 16 (tweened views, buttons), 17 (dialogs).
+// Views, tweened views and buttons, dialogs.
 public class ViewTests
 {
 	public ViewTests() { TestScene.Reset(); }

@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// PLAN job 22: walking with Strider and its input, Mecanim and cameras.
+// Walking with Strider and its input, Mecanim and cameras.
 public class WalkingTests
 {
 	public WalkingTests() { TestScene.Reset(); }

@@ -3,7 +3,7 @@ using System.Text.RegularExpressions;
 using UnityEngine;
 using Xunit;
 
-// PLAN job 10: the Watchtower debug panel.
+// The Watchtower debug panel.
 public class WatchtowerTests
 {
 	readonly Watchtower tower;
