@@ -68,9 +68,9 @@ public class CarCamera : Singleton<CarCamera>
             }
 
         }
-        Vector3 posi = new Vector3(target.position.x, target.position.y, target.position.z);
-        posi += targetOffset;
-        transform.LookAt(posi);
+        Vector3 lookPoint = new Vector3(target.position.x, target.position.y, target.position.z);
+        lookPoint += targetOffset;
+        transform.LookAt(lookPoint);
     }
 
     public void ZoomCamera(float multipler)
@@ -99,10 +99,10 @@ public class CarCamera : Singleton<CarCamera>
         target = newTarget;
        
 
-        Vector3 currentRotation = new Vector3(target.position.x, target.position.y, target.position.z);
-        currentRotation -= Quaternion.Euler(0f, target.eulerAngles.y, 0f) * Vector3.forward * distance; //remove the offset to get the new position
-        newPosX = currentRotation.x;
-        newPosZ = currentRotation.z;
+        Vector3 newPosition = new Vector3(target.position.x, target.position.y, target.position.z);
+        newPosition -= Quaternion.Euler(0f, target.eulerAngles.y, 0f) * Vector3.forward * distance; //remove the offset to get the new position
+        newPosX = newPosition.x;
+        newPosZ = newPosition.z;
 
         // The first switch snaps, since there is no earlier view to glide from.
         if (FirstStart)

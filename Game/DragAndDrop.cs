@@ -38,10 +38,10 @@ public class DragAndDrop : MonoBehaviour
 			
 		if (!Physics.Raycast(ray, out collisionInfo , 10000, layerMask.value)) return;
 		
-		Vector3 worldPoint = Camera.main.WorldToScreenPoint(collisionInfo.point);
+		Vector3 hitScreenPoint = Camera.main.WorldToScreenPoint(collisionInfo.point);
 		// Sets the drag depth one unit nearer the camera than the surface under the cursor. A
 		// missed raycast keeps the depth it had.
-		screenPoint.z = worldPoint.z - 1;
+		screenPoint.z = hitScreenPoint.z - 1;
 
 	}
 	

@@ -13,7 +13,7 @@ public class DualFloat{
 	public event Action FullReached = () => { };
 
 	bool maxReachedFired;
-	bool minReacheFired;
+	bool minReachedFired;
 	
 	public DualFloat(float max) {
 		this.max = max;
@@ -45,16 +45,16 @@ public class DualFloat{
 			FullReached();
 			maxReachedFired = true;
 		}
-		minReacheFired = false;
+		minReachedFired = false;
 
 		return now;
 	}
 
 	public float Lose(float value) {
 		now = Mathf.MoveTowards(now, 0, value);
-		if (now <= 0 && !minReacheFired) {
+		if (now <= 0 && !minReachedFired) {
 			ZeroReached();
-			minReacheFired = true;
+			minReachedFired = true;
 		}
 		maxReachedFired = false;
 

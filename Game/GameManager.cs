@@ -57,7 +57,7 @@ public class GameManager : Singleton<GameManager> {
 		SwitchCar(null);
 	}
 
-	int tmp = 1;
+	int repeatOffset = 1;
 	int prevIndex = -1;
 
 
@@ -111,10 +111,10 @@ public class GameManager : Singleton<GameManager> {
 
 		int index = Random.Range(1, Cars.Count-1);
 
-		tmp = -tmp;
+		repeatOffset = -repeatOffset;
 
 		if(prevIndex == index)
-			index += tmp;
+			index += repeatOffset;
 
 		prevIndex = index;
 

@@ -9,8 +9,8 @@ public class InputSwitcher : MonoBehaviour
 		// Use this for initialization
 		void Start ()
 		{
-				foreach (MonoBehaviour mnb in items)
-						mnb.enabled = false;
+				foreach (MonoBehaviour item in items)
+						item.enabled = false;
 				items [index].enabled = true;
 				SetCameras (items [index].transform);
 		}

@@ -31,7 +31,7 @@ public static class Mouse {
     /// <summary>
     /// Gets the mouse position in 3d world space
     /// </summary>
-    /// <param name="distanceFromCamera">Returned worldspace point will be "zLoc" units away from camera. Normal perspective effects will be noted</param>
+    /// <param name="distanceFromCamera">Returned worldspace point will be distanceFromCamera units away from camera. Normal perspective effects will be noted</param>
     public static Vector3 GetPosition(float distanceFromCamera = 1)
     {
         // mousePosition has z 0. The added z becomes the distance in front of the camera tagged

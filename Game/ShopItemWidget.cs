@@ -131,9 +131,9 @@ public class ShopItemWidget : MonoBehaviour
             }
             loadedItem = item;
                 image.MakePixelPerfect();
-                float width = 80f / image.atlas.GetSprite(image.spriteName).inner.width;
-                float height = 80f/image.atlas.GetSprite(image.spriteName).inner.height;
-				float scale = Mathf.Min(width,height);
+                float widthScale = 80f / image.atlas.GetSprite(image.spriteName).inner.width;
+                float heightScale = 80f/image.atlas.GetSprite(image.spriteName).inner.height;
+				float scale = Mathf.Min(widthScale,heightScale);
 				image.transform.localScale *= scale;
         }
     }

@@ -13,7 +13,7 @@ public class ShortcutManager : Singleton<ShortcutManager>
 {
     string lastString1 = string.Empty, lastString2 = string.Empty;
     bool str1cleared = false;
-    float dt = 5;
+    float clearInterval = 5;
 	public List<Shortcut> shortcuts = new List<Shortcut>();
 
     public void Start()
@@ -21,7 +21,7 @@ public class ShortcutManager : Singleton<ShortcutManager>
         // The name string must match the method's spelling exactly. Buffers are cleared
         // alternately, so each lives 10 s, offset by 5 s, and a code typed across one clear is
         // still whole in the other.
-        InvokeRepeating("ClearInpuitString", 0, dt);
+        InvokeRepeating("ClearInpuitString", 0, clearInterval);
 
 		RegisterShortcut("help", Help);
 		RegisterShortcut("fps", HUDFPS.CreateCounter);

@@ -92,18 +92,18 @@ public static class ThermalColorSpace
             heatPercent = increase01(heatPercent);
             heatPercent = Mathf.Clamp01(heatPercent);
         }
-        var cs = colors.Length - 1;
-        var index = cs - Mathf.RoundToInt(heatPercent * cs);
+        var lastIndex = colors.Length - 1;
+        var index = lastIndex - Mathf.RoundToInt(heatPercent * lastIndex);
         return colors[index];
     }
 
     static float increase01(float f)
     {
-        float a = 20;
+        float exponent = 20;
         f += 1;
-        f = Mathf.Pow(f, a);
+        f = Mathf.Pow(f, exponent);
         f -= 1;
-        f /= Mathf.Pow(2, a) - 1f;
+        f /= Mathf.Pow(2, exponent) - 1f;
         return f;
     }
 

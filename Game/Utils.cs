@@ -95,8 +95,8 @@ public class Utils : ScriptableObject
             var argsArray = Application.srcValue.Split('?');
             if (argsArray.Length >= 2)
             {
-                var argsArray2 = argsArray[1].Split(',', '&');
-                foreach (string s in argsArray2)
+                var queryArgs = argsArray[1].Split(',', '&');
+                foreach (string s in queryArgs)
                 {
                     var kvPair = s.Split('=');
                     if (kvPair.Length != 2)

@@ -26,7 +26,7 @@ public class Watchtower : Singleton<Watchtower>
     public bool				allowQuickCodes;
     public bool				allowHotkey;
 
-    float dt = 5f;
+    float clearInterval = 5f;
 
     public bool				allowMasterQuickCode = true;
     public bool				allowManyTouches = true;
@@ -200,7 +200,7 @@ public class Watchtower : Singleton<Watchtower>
 		};
 		
 
-        InvokeRepeating("ClearInpuitString", 0f, dt);
+        InvokeRepeating("ClearInpuitString", 0f, clearInterval);
 		
 		headerStyle    = MakeStyle(Color.white, 16, true,  TextAnchor.MiddleLeft);
 		subheaderStyle = MakeStyle(Color.white, 10, true,  TextAnchor.MiddleLeft);
@@ -223,9 +223,9 @@ public class Watchtower : Singleton<Watchtower>
     /*
      * Build time info is set by the BuildTime component
      */
-    public void SetBuildTimeString(string bts)
+    public void SetBuildTimeString(string buildTime)
     {
-        this.buildTimeString = bts;        
+        this.buildTimeString = buildTime;        
     }
 
     private void ClearInpuitString()
@@ -405,12 +405,12 @@ public class Watchtower : Singleton<Watchtower>
 		
 		GUILayout.BeginHorizontal();
 		GUILayout.Label("Watchtower opacity", GUILayout.Width(120f));
-		float o = GUILayout.HorizontalSlider(backgroundOpacity.Value, 0f, 1f);
+		float opacity = GUILayout.HorizontalSlider(backgroundOpacity.Value, 0f, 1f);
 		GUILayout.EndHorizontal();
 
-		if (o != backgroundOpacity.Value)
+		if (opacity != backgroundOpacity.Value)
 		{
-			backgroundOpacity.Value = o;
+			backgroundOpacity.Value = opacity;
 			
 			bg.normal.background.SetPixels(new Color[] {new Color(0f, 0f, 0f, backgroundOpacity.Value)});
 			bg.normal.background.Apply();
