@@ -227,7 +227,7 @@ public class Shop : Singleton<Shop>
             buttonGUI.num = i;
             buttonGUI.ClickIntEvent += BuildItemsGUI;
             buttonGUI.label.text = categories[i].name;
-            buttonGUI.transform.localScale = new Vector3(1, 1, 1);
+            buttonGUI.transform.localScale = Vector3.one;
         }
         BuildItemsGUI(0);
         categoryPanel.ResetPosition();
@@ -334,7 +334,7 @@ public class Shop : Singleton<Shop>
 
             item.Load(category.items[i]);
             item.transform.localPosition = itemOffset * i;
-            item.transform.localScale = new Vector3(1f,1f,1);
+            item.transform.localScale = Vector3.one;
             item.ClickEvent += LoadNextLevelGUI;
         }
 

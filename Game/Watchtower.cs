@@ -89,7 +89,7 @@ public class Watchtower : Singleton<Watchtower>
 				}
 			}
 
-			if (Input.GetMouseButtonUp(0))
+			if (Input.GetMouseButtonUp(MouseCode.Left))
 			{
 				resizing = false;
 			}
