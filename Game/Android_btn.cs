@@ -11,7 +11,6 @@ public class Android_btn : MonoBehaviour {
 		
 		if(btn_type==0)Debug.Log("Gas");
 		if(btn_type==1)Debug.Log("breaks");
-		if(btn_type==2);
 		if(btn_type==3)Debug.Log("Steering Left");
 	}
 	void OnClick(){

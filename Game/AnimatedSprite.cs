@@ -35,8 +35,7 @@ public class AnimatedSprite : MonoBehaviour
         {
             currentIndex = Utils.Wrap(currentIndex, 1, firstIndex, lastIndex);
             timer += 1f / framerate;
-            string spriteName = string.Format("{0}{1:d" + decimalPlaces + "}{2}", spriteNamePrefix, currentIndex, spriteNamePostfix);
-            sprite.spriteName = spriteName;
+            sprite.spriteName = string.Format("{0}{1:d" + decimalPlaces + "}{2}", spriteNamePrefix, currentIndex, spriteNamePostfix);
 				sprite.MakePixelPerfect();
         }
     }

@@ -20,12 +20,12 @@ public class HUDFPS : MonoBehaviour {
  public static void CreateCounter()
  {
  	GameObject fps = new GameObject("FPSCounter");
-	HUDFPS as1 = fps.AddComponent<HUDFPS>();
+	HUDFPS counter = fps.AddComponent<HUDFPS>();
 	fps.transform.position = new Vector3(0,1,0);
 	
 	// Fades the text in from transparent over 2 s. It starts at 0.45 s, just before the first
 	// reading at 0.5 s.
-	iTween.FadeFrom(fps, iTween.Hash("alpha", 0, "delay", as1.updateInterval*0.9f, "time", 2));
+	iTween.FadeFrom(fps, iTween.Hash("alpha", 0, "delay", counter.updateInterval*0.9f, "time", 2));
  }
 	
  void  Start ()
@@ -46,8 +46,7 @@ public class HUDFPS : MonoBehaviour {
    {
      // display two fractional digits (f2 format)
      currentFrameRate = (accum/frames);
-     string format = System.String.Format("{0:F2} FPS", currentFrameRate );
-     guiText.text = format;
+     guiText.text = System.String.Format("{0:F2} FPS", currentFrameRate );
 	
      
      if( guiText )

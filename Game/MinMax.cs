@@ -37,8 +37,7 @@ public class MinMax
         if (min >= max || float.IsNaN(min) || float.IsNaN(max))
             throw (new UnityException());
  // The result is not clamped. With min 2 and max 6, x 4 gives 0.5 and x 8 gives 1.5.
- float ret =(x - min) / (max - min);
-        return ret;
+        return (x - min) / (max - min);
     }
     public float Clamp(float value) {
         return Mathf.Clamp(value, min, max);

@@ -93,8 +93,6 @@ public class ParkingArea : Singleton<ParkingArea> {
 
 	public List<ParkingSpace> GetAllFreeSpaces () {
 		
-		var length = Areas.Count;
-		
 		List<ParkingSpace> spaces = new List<ParkingSpace>();
 		
 		foreach(Area a in Areas) { 
@@ -165,7 +163,7 @@ public class Area {
 		Vector3 Pos = GOArea.transform.position;
 		
 		float startPosX = Pos.x - (areaWidth / 2) + SpaceSize.x/2;
-		float temp = 0;
+		float offsetX = 0;
 		
 		
 		
@@ -173,9 +171,9 @@ public class Area {
 			
 			ParkingSpace ps = new ParkingSpace();
 			
-			ps.Position = new Vector3(startPosX + temp, Pos.y, Pos.z) + ParkingArea.Instance.CarPositionOffset;
+			ps.Position = new Vector3(startPosX + offsetX, Pos.y, Pos.z) + ParkingArea.Instance.CarPositionOffset;
 			
-			temp = counter++ * spaceWidth;
+			offsetX = counter++ * spaceWidth;
 			
 			
 			spaces.Add(ps);
@@ -217,11 +215,7 @@ public class Area {
 	
 	public List<ParkingSpace> GetFreeSpaces () {
 
-		return spaces.FindAll(e => {
-			var Free = true;
-
-			return e.Free == Free;
-		} );
+		return spaces.FindAll(e => e.Free);
 	}
 }
 

@@ -31,8 +31,6 @@ public class RangeTransform {
     public static float To(float value, float fromMin, float fromMax, float toMin, float toMax) {
         // Mathf.Lerp clamps t to 0..1, so the output stays inside toMin..toMax. For 0..10 mapped
         // to 0..1, 5 gives 0.5 and 15 gives 1.
-        float result = Mathf.Lerp(toMin, toMax, (value - fromMin) / (fromMax - fromMin));
-
-        return result;
+        return Mathf.Lerp(toMin, toMax, (value - fromMin) / (fromMax - fromMin));
     }
 }

@@ -47,7 +47,7 @@ public class SmoothValue
 
         // Past duration the step exceeds 1; Mathf.Lerp clamps it, so the value settles on max.
         // With duration 2 and 1 s elapsed, it is midway.
-        float lerpStep = (float)(this.timeElapsed / this.duration);
+        float lerpStep = this.timeElapsed / this.duration;
         this.currentValue = Mathf.Lerp(this.min, this.max, lerpStep);
 
         this.ValueChangeEvent(this.currentValue);

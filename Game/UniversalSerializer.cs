@@ -10,11 +10,11 @@ public class UniversalSerializer
 {
     public static string DumpXML<T>(T data) where T : class
     {
-        XmlSerializer xSDat = new XmlSerializer(typeof(T));
+        XmlSerializer serializer = new XmlSerializer(typeof(T));
 
         using (StringWriter sWrite = new StringWriter())
         {
-            xSDat.Serialize(sWrite, data);
+            serializer.Serialize(sWrite, data);
 
             return sWrite.ToString();
         }
@@ -24,11 +24,11 @@ public class UniversalSerializer
     {
         BinaryFormatter bf = new BinaryFormatter();
 
-        using (MemoryStream sWrite = new MemoryStream())
+        using (MemoryStream stream = new MemoryStream())
         {
-            bf.Serialize(sWrite, data);
+            bf.Serialize(stream, data);
 
-            return sWrite.ToArray();
+            return stream.ToArray();
         }
     }
 
@@ -38,21 +38,17 @@ public class UniversalSerializer
 
         using (MemoryStream read = new MemoryStream(data))
         {
-            var t = bf.Deserialize(read) as T;
-
-            return t;
+            return bf.Deserialize(read) as T;
         }
     }
 
     public static T LoadXML<T>(string content) where T : class
     {
-        XmlSerializer xSDat = new XmlSerializer(typeof(T));
+        XmlSerializer serializer = new XmlSerializer(typeof(T));
 
         using (StringReader sRead = new StringReader(content))
         {
-            var t = xSDat.Deserialize(sRead) as T;
-
-            return t;
+            return serializer.Deserialize(sRead) as T;
         }
     }
 

@@ -54,8 +54,8 @@ public class ViewSwitcher : Singleton<ViewSwitcher>
 							// get a reference to the getter method
 							MethodInfo mi = pi.GetGetMethod();
 
-							// invoke the getter method & get result
-							var val = mi.Invoke(null, null);
+							// invoke the getter method
+							mi.Invoke(null, null);
 						}
 					}
 
